@@ -1,0 +1,46 @@
+//HP表記
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+
+public class hpview : MonoBehaviour
+{
+	public hpview ()
+	{
+	}
+	
+	public virtual void  Start ()
+	{
+	}
+	
+	public virtual void  Update ()
+	{
+		//カメラに追従
+		transform.forward = sharevalue.nowcamera.transform.forward;
+		// Hidden inside the pod camera view.
+		if (sharevalue.nowcamera.name != "healcamera") {
+			int  temp ;
+			temp = ((hitpoint) gameObject.transform.parent.gameObject.GetComponent(typeof(hitpoint))).am;
+			// Colour follows the parent's tag: blue for the player, red otherwise. At 0 HP or
+			// below the label is cleared.
+			if (temp > 0) {
+				if (((GameObject) transform.parent.gameObject).tag == "Player") {
+					((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = "<color=" + "\"blue\"" + ">";
+				} else {
+					((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = "<color=" + "\"red\"" + ">";
+				}
+				((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text, RuntimeServices.op_Addition(((hitpoint) gameObject.transform.parent.gameObject.GetComponent(typeof(hitpoint))).am.ToString(), "</color>"));
+			} else {
+				((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = string.Empty;
+			}
+		} else {
+			((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = string.Empty;
+		}
+	}
+	
+	public virtual void  Main ()
+	{
+	}
+}

@@ -1,0 +1,77 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class ojisan_stat : MonoBehaviour
+{
+    public GameObject[] tower = new GameObject[8];
+    /// <summary>
+    /// The cell this unit walks to and builds on. It may be destroyed elsewhere, and then the unit
+    /// turns back.
+    /// </summary>
+    public GameObject mytargetgrid;
+    public int towernum;
+    public Material yoyaku;
+    public bool returnflg;
+    public virtual new void Start()
+    {
+        // The tower type is taken from the selection when the unit spawns, so later clicks do not
+        // change it.
+        towernum = sharevalue.clickedicon;
+        returnflg = false;
+    }
+
+    public virtual new void Update()
+    {
+        if (!(returnflg))
+        {
+            // If the target cell is gone, the unit heads back to "playerspawn". The flag is set so
+            // this happens only once, and hitpoint is told so that it matches.
+            if (mytargetgrid == null)
+            {
+                ((Component)this).SendMessage("setmygoal", (object)GameObject.Find("playerspawn"));
+                returnflg = true;
+                ((hitpoint)(((Component)this).gameObject.GetComponent(typeof(hitpoint)))).returnflag = true;
+            }
+            else if (!(Mathf.Abs(((Component)this).transform.position.x - mytargetgrid.transform.position.x) >= 0.2f) && !(Mathf.Abs(((Component)this).transform.position.z - mytargetgrid.transform.position.z) >= 0.2f))
+            {
+                createtower();
+            }
+        }
+
+        // This check still runs after returnflg is set. If mytargetgrid has been destroyed by
+        // then, this access fails.
+        if (((hitpoint)(((Component)this).gameObject.GetComponent(typeof(hitpoint)))).am < 1)
+        {
+            // The cell is moved to layer 8 and marked with the reserve material.
+            mytargetgrid.layer = 8;
+            mytargetgrid.renderer.material = yoyaku;
+        }
+    }
+
+    public virtual void createtower()
+    {
+        GameObject obj = null;
+        obj = (GameObject)(UnityEngine.Object.Instantiate((UnityEngine.Object)tower[towernum]));
+        obj.tag = ((Component)this).gameObject.tag;
+        obj.transform.position = mytargetgrid.transform.position;
+        int xr = 0;
+        Vector3 pos = obj.transform.position;
+        float ys;
+        // The tower's height is forced to 0, whatever the cell's height is.
+        pos.y = (ys = xr);
+        Vector3 fp;
+        obj.transform.position = (fp = pos);
+        // The cell is removed and "floorarea" is told to rescan, so the grid is rebuilt with the
+        // tower in place. The walking unit then destroys itself.
+        UnityEngine.Object.Destroy((UnityEngine.Object)mytargetgrid);
+        (GameObject.Find("floorarea")).SendMessage("rescan");
+        UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+    }
+
+    public virtual void Main()
+    {
+    }
+
+}
