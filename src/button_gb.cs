@@ -66,6 +66,7 @@ public class button_gb : MonoBehaviour {
                     }
                 } else {
                     GameObject.Find("errmsg").guiText.text = "戦闘不能です";
+                    GameObject.Find("errmsg").SendMessage("changealpha");
                 }
             } else if (state == "出撃中") {
                 // Recall only works on a living unit that is not already returning. Pressing again
