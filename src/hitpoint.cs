@@ -38,6 +38,37 @@ public class hitpoint : MonoBehaviour
 		ggsound = (AudioSource) GameObject.Find("scripts").GetComponent(typeof(AudioSource));
 	}
 	
+	public virtual void  Update ()
+	{
+		//ブリザードの間隔
+		if (waittime > 0) {
+			waittime -= Time.deltaTime;
+		}
+		
+		//霊体のHPを記録
+		if (basicstats.sfield [unitnum] == gameObject) {
+			basicstats.shp [unitnum] = am > 0 ? am : 0;
+		}
+		
+		//HPが尽きた
+		if (am < 1) {
+			if (gameObject.layer == 19 && !sharevalue.ggflag) {
+				sharevalue.ggflag = true;
+				StartCoroutine(gameover(tag));
+			} else if (gameObject.layer == 16) {
+				//霊体は倒れて回収を待つ
+				gameObject.layer = 17;
+				sharevalue.deadgirl.Add(gameObject);
+				SendMessage("moveng");
+				transform.FindChild("hitarea").gameObject.active = false;
+				transform.FindChild("sercharea").gameObject.active = false;
+			} else if (gameObject.layer == 10 || gameObject.layer == 11) {
+				gameObject.layer = gameObject.layer == 10 ? 15 : 20;
+				StartCoroutine(eraseobj());
+			}
+		}
+	}
+	
 	public virtual void  OnTriggerEnter ( Collider flame  )
 	{
 		//爆裂弾によるダメージ

@@ -26,6 +26,22 @@ public abstract class Play
     /// <summary>The trial start: spirit 0 ready, the main scene loaded.</summary>
     protected void StartMatch() { Do("press start"); }
 
+    /// <summary>Runs the game a tenth of a second at a time until the condition holds.</summary>
+    protected bool Until(System.Func<bool> condition, float seconds)
+    {
+        for (float t = 0; t < seconds; t += 0.1f)
+        {
+            if (condition()) return true;
+            Do("wait 0.1");
+        }
+        return condition();
+    }
+
+    protected static GameObject Field(string name)
+    {
+        return Engine.SceneObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+    }
+
     protected static GameObject Active(string path) { return Game.Find(path); }
 
     /// <summary>A script in the scene, active or not.</summary>

@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>The jobs of the title and of the main scene's panels, from the start's commands.</summary>
 public class StartTests : Play
 {
-    static GameObject Field(string name) { return Engine.SceneObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
-
     [Fact]
     public void TrialStartGivesSpiritZeroAndTheEnemySpiritOne()
     {
