@@ -27,4 +27,17 @@ public class camerarotate : MonoBehaviour {
         // cooldown starts at 100 and zoomlevel at 5.
         cooldown = 100;
     }
+
+    public virtual void Update() {
+        //Escキーでメインカメラに戻る
+        if (sharevalue.nowcamera == mycamera && Input.GetKeyDown("escape")) {
+            GameObject.Find("mainitems").transform.FindChild("Main Camera").gameObject.active = true;
+            GameObject.Find("mainitems").transform.FindChild("mainUI").gameObject.active = true;
+            GameObject.Find("mainitems").transform.FindChild("minimap").gameObject.active = false;
+            sharevalue.nowcamera = GameObject.Find("mainitems").transform.FindChild("Main Camera").gameObject;
+            Screen.lockCursor = false;
+            Screen.showCursor = true;
+            mycamera.active = false;
+        }
+    }
 }
