@@ -96,6 +96,7 @@ public class FieldTests : Play
         Assert.Equal(Active("enemyrespawn"), s.GetComponent<navi>().mygoal);
         Assert.True(Until(() => s == null, 20));
         Assert.True(Until(() => basicstats.shp[1] > basicstats.smaxhp[1] / 4 + 1, 5));
+        Assert.All(Script<enemyAI>("scripts").itemstock, stock => Assert.Equal(0, stock));
     }
 
     [Fact]

@@ -69,6 +69,19 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void PickingASlotAndGoingBackToTheSpiritPanel()
+    {
+        Do("press tab_spirit");
+        sharevalue.itemmode = true;
+        Script<item_slot>("menu_item/itemslot3").selectslot();
+        Assert.Equal(3, sharevalue.selectedslotnum);
+        Script<item_back>("menu_item/back").backbutton();
+        Assert.False(sharevalue.itemmode);
+        Assert.NotNull(Active("menu_spirit"));
+        Assert.Equal("待機中", Label("menu_spirit/mode"));
+    }
+
+    [Fact]
     public void ItemPagesWrapAroundFourPages()
     {
         Script<itempagechange>("menu_item/prev").pagechange();

@@ -215,8 +215,27 @@ public class StartTests : Play
         Do("press tab_unit", "press menu_unit/icon1", "press menu_unit/summon", "press tab_unit", "wait 1", "click unit1(Clone)", "wait 0.1");
         Assert.Equal(basicstats.uname[1], Label("targetname"));
         Assert.StartsWith(basicstats.uhp[1] + "\n\n" + basicstats.udamage_u[1], Label("targetstats"));
-        Vector3 before = Camera.main.transform.position;
+        Assert.Contains("hp unit1(Clone)/hp: <color=\"blue\">" + basicstats.uhp[1] + "</color>", Do("show"));
+        Transform view = Camera.main.transform;
+        Vector3 before = view.position;
         Do("scroll 1");
-        Assert.Equal(6, Vector3.Distance(before, Camera.main.transform.position), 3);
+        Assert.Equal(6, Vector3.Distance(before, view.position), 3);
+        before = view.position;
+        Do("drag middle 5 0");
+        Assert.Equal(before.y, view.position.y, 3);
+        Assert.Equal(3.3f, Vector3.Distance(before, view.position), 2);
+        float yaw = view.eulerAngles.y;
+        Do("drag right 10 0");
+        Assert.Equal(yaw + 30, view.eulerAngles.y, 1);
+    }
+
+    [Fact]
+    public void ErrorMessagesFadeAway()
+    {
+        StartMatch();
+        Do("press tab_spirit", "press itemtrans", "wait 5");
+        Assert.True(GameObject.Find("errmsg").guiText.material.color.a >= 0.99f);
+        Do("wait 5.1");
+        Assert.True(GameObject.Find("errmsg").guiText.material.color.a <= 0);
     }
 }
