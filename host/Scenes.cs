@@ -305,10 +305,7 @@ public static class Scenes
 
         GameObject Tower(int i)
         {
-            GameObject t = Obj("tower" + i, null, typeof(hitpoint));
-            t.layer = 11;
-            Collider<BoxCollider>(t, false, 1);
-            Obj("hp", t, typeof(TextMesh), typeof(hpview)).transform.localPosition = new Vector3(0, 1.5f, 0);
+            GameObject t = Body("tower" + i, 11, "Untagged");
             hitpoint hp = Get<hitpoint>(t);
             hp.am = basicstats.thp[i];
             hp.attack = basicstats.tdamage_u[i];

@@ -82,10 +82,9 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool isPlaying;
-        public AudioClip lastPlayed;
-        public void Play() { isPlaying = true; lastPlayed = clip; }
+        public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip shot) { lastPlayed = shot; }
+        public void PlayOneShot(AudioClip shot) { }
     }
 
     /// <summary>A named placeholder material with a colour.</summary>

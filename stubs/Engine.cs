@@ -13,7 +13,6 @@ namespace UnityEngine
         public static int captureFramerate;
         public static float timeScale = 1;
         internal static double scaledTime;
-        public static float time { get { return (float)scaledTime; } }
         /// <summary>One frame: 1/captureFramerate (1/60 while that is 0) times timeScale.</summary>
         public static float frameLength { get { return 1f / (captureFramerate > 0 ? captureFramerate : 60); } }
         public static float deltaTime { get { return frameLength * timeScale; } }
@@ -136,7 +135,11 @@ namespace UnityEngine
                 if (r.lastFrame < frameCount && Time.scaledTime >= r.resumeAt - 1e-6) Step(r);
             }
             Physics.Triggers();
-            foreach (GameObject g in pendingDestroy.ToList()) Remove(g);
+            foreach (GameObject g in pendingDestroy.ToList())
+            {
+                Remove(g);
+                if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
+            }
             pendingDestroy.Clear();
             Input.Clear();
             if (pendingLevel != null)

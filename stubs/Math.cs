@@ -162,7 +162,6 @@ namespace UnityEngine
         static int current;
         public static int seed { get { return current; } set { current = value; rng = new System.Random(value); } }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         public static float value { get { return (float)rng.NextDouble(); } }
     }
 }

@@ -110,7 +110,6 @@ namespace UnityEngine
             components.Add(new Transform { owner = this });
             Engine.objects.Add(this);
         }
-        public GameObject() : this("New Game Object") { }
 
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return (Transform)components[0]; } }
@@ -180,15 +179,13 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         internal void Attach(Transform p)
         {

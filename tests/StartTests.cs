@@ -202,7 +202,9 @@ public class StartTests : Play
 
         Do("press goback");
         basicstats.sstatus[0] = "囚われ";
-        Do("press menu_spirit/icon0", "press itemtrans");
+        Do("press menu_spirit/icon0");
+        Assert.Equal(new[] { "goback is disabled" }, Do("press goback"));
+        Do("press itemtrans");
         Assert.Equal(400, sharevalue.playermana);
         Assert.Equal("待機中", basicstats.sstatus[0]);
         Assert.True(basicstats.sfield[0] == null);
