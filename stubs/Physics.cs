@@ -11,23 +11,34 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public Vector3 center;
-        internal Vector3 worldCenter { get { return transform.TransformPoint(center); } }
+        internal Vector3 worldCenter;
+        // Where it stands in the world, measured once each time the colliders are gathered.
+        internal virtual void Measure() { worldCenter = transform.TransformPoint(center); }
         internal bool live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
     }
 
     public class SphereCollider : Collider
     {
         public float radius = 0.5f;
-        internal float worldRadius
+        internal float worldRadius;
+        internal override void Measure()
         {
-            get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); }
+            base.Measure();
+            Vector3 s = transform.lossyScale;
+            worldRadius = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
         }
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
-        internal Vector3 half { get { Vector3 s = Vector3.Scale(size, transform.lossyScale); return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2; } }
+        internal Vector3 half;
+        internal override void Measure()
+        {
+            base.Measure();
+            Vector3 s = Vector3.Scale(size, transform.lossyScale);
+            half = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2;
+        }
     }
 
     public struct RaycastHit
@@ -47,7 +58,11 @@ namespace UnityEngine
             foreach (GameObject g in Engine.objects)
                 if (g.activeInHierarchy)
                     foreach (Component c in g.components)
-                        if (c is Collider col && col.enabled) list.Add(col);
+                        if (c is Collider col && col.enabled)
+                        {
+                            col.Measure();
+                            list.Add(col);
+                        }
             return list;
         }
 
@@ -61,7 +76,7 @@ namespace UnityEngine
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
-                    if ((all[i].isTrigger || all[j].isTrigger) && all[i].gameObject != all[j].gameObject && Overlap(all[i], all[j]))
+                    if ((all[i].isTrigger || all[j].isTrigger) && !ReferenceEquals(all[i].gameObject, all[j].gameObject) && Overlap(all[i], all[j]))
                         now.Add((all[i], all[j]));
             foreach (var pair in now)
             {
