@@ -181,7 +181,10 @@ namespace UnityEngine
         static void Step(Routine r)
         {
             r.lastFrame = frameCount;
-            if (!r.body.MoveNext()) { routines.Remove(r); return; }
+            bool more;
+            try { more = r.body.MoveNext(); }
+            catch (Exception e) { Print(e.GetType().Name + ": " + e.Message); more = false; }
+            if (!more) { routines.Remove(r); return; }
             r.resumeAt = r.body.Current is WaitForSeconds w ? Time.scaledTime + w.seconds : 0;
         }
 
@@ -203,8 +206,16 @@ namespace UnityEngine
         {
             MethodInfo m = (hasValue ? Find(mb.GetType(), name, 1) : null) ?? Find(mb.GetType(), name, 0);
             if (m == null) return false;
-            object result = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { value } : null);
-            if (result is IEnumerator routine) StartCoroutine(mb, routine);
+            try
+            {
+                object result = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { value } : null);
+                if (result is IEnumerator routine) StartCoroutine(mb, routine);
+            }
+            catch (TargetInvocationException e)
+            {
+                // As in Unity, a script's exception is logged and the frame goes on.
+                Print(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+            }
             return true;
         }
 

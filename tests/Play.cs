@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Starts the game as README's start command does and drives it with its commands.</summary>
-public abstract class Play
+public abstract class Play : System.IDisposable
 {
     protected readonly List<string> log = new List<string>();
 
@@ -15,6 +15,9 @@ public abstract class Play
         Engine.log = log.Add;
         Game.Boot();
     }
+
+    /// <summary>No script threw along the way (the stand-in logs it and goes on, as Unity does).</summary>
+    public void Dispose() { Assert.DoesNotContain(log, l => l.Contains("Exception: ")); }
 
     protected List<string> Do(params string[] commands)
     {
