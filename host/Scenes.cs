@@ -141,7 +141,7 @@ public static class Scenes
         Button("back", item, "backbutton", typeof(item_back));
 
         Obj("minimap", mainitems).active = false;
-        GameObject errmsg = Obj("errmsg", null, typeof(GUIText), typeof(errormessage));
+        Obj("errmsg", null, typeof(GUIText), typeof(errormessage));
         Obj("ggtext", null, typeof(GUIText));
         Obj("ggmessage", null, typeof(GUIText));
         Obj("hptext", null, typeof(GUIText), typeof(guihp));

@@ -95,10 +95,7 @@ namespace UnityEngine
         /// <summary>Drops the scene and everything static to the engine, then builds the named scene.</summary>
         public static void Reset(string level)
         {
-            foreach (GameObject g in objects) g.destroyedFlag = true;
-            objects.Clear();
             pendingDestroy.Clear();
-            routines.Clear();
             Input.Clear();
             pendingLevel = null;
             quit = false;
@@ -106,6 +103,14 @@ namespace UnityEngine
             Time.captureFramerate = 0;
             Screen.lockCursor = false;
             Screen.showCursor = true;
+            Load(level);
+        }
+
+        static void Load(string level)
+        {
+            foreach (GameObject g in objects) g.destroyedFlag = true;
+            objects.Clear();
+            routines.Clear();
             scenes[level]();
         }
 
@@ -146,10 +151,7 @@ namespace UnityEngine
             {
                 string level = pendingLevel;
                 pendingLevel = null;
-                foreach (GameObject g in objects) g.destroyedFlag = true;
-                objects.Clear();
-                routines.Clear();
-                scenes[level]();
+                Load(level);
                 loaded = true;
             }
         }
