@@ -91,7 +91,7 @@ public static class Game
     /// <summary>The first active object whose path is PATH or ends with it.</summary>
     public static GameObject Find(string path)
     {
-        return Engine.SceneObjects.FirstOrDefault(g => g.activeInHierarchy && (PathOf(g) == path || PathOf(g).EndsWith("/" + path)));
+        return Engine.SceneObjects.FirstOrDefault(g => g.activeInHierarchy && ("/" + PathOf(g)).EndsWith("/" + path));
     }
 
     static IEnumerable<string> Show()

@@ -44,7 +44,6 @@ namespace UnityEngine
         public void Play(string name) { state = name; }
         public void CrossFade(string name, float time) { state = name; }
         public void SetBool(string name, bool value) { values[name] = value; }
-        public bool GetBool(string name) { return values.TryGetValue(name, out object v) && (bool)v; }
         public void SetInteger(string name, int value) { values[name] = value; }
         public int GetInteger(string name) { return values.TryGetValue(name, out object v) ? (int)v : 0; }
     }

@@ -72,7 +72,7 @@ namespace UnityEngine
         public static bool quit;
         /// <summary>A scene was built at the end of the last frame and has not run yet.</summary>
         public static bool loaded;
-        public static int frameCount;
+        internal static int frameCount;
         public static Action<string> log = Console.WriteLine;
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<Routine> routines = new List<Routine>();
