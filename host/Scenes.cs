@@ -116,7 +116,7 @@ public static class Scenes
         Obj("bigicon", spirit, typeof(UISprite));
         GameObject input = Obj("InputRangeFrom", spirit, typeof(UIInput), typeof(f));
         Get<UIInput>(input).functionName = "editname";
-        Label("name", input);
+        Get<UIInput>(input).label = Get<UILabel>(Label("name", input));
         foreach (string n in new[] { "lv", "cost", "mode", "upp", "stat" }) Label(n, spirit);
         Label("cost_title", spirit, "召喚コスト");
         Get<button_vh>(Labelled(Button("viewheal", spirit, "viewheal", typeof(UIImageButton), typeof(button_vh)))).spirits = Slots(p.pods);

@@ -120,18 +120,7 @@ namespace UnityEngine
             frameCount++;
             loaded = false;
             Time.scaledTime += Time.deltaTime;
-            bool startedAny = true;
-            while (startedAny)
-            {
-                startedAny = false;
-                foreach (MonoBehaviour mb in Behaviours().Where(b => !b.started).ToList())
-                {
-                    if (mb.started || !Live(mb)) continue;
-                    mb.started = true;
-                    startedAny = true;
-                    Call(mb, "Start", null, false);
-                }
-            }
+            StartNew();
             foreach (MonoBehaviour mb in Behaviours().Where(b => b.started).ToList())
                 if (Live(mb)) Call(mb, "Update", null, false);
             foreach (Routine r in routines.ToList())
@@ -139,6 +128,8 @@ namespace UnityEngine
                 if (!Live(r.owner)) { routines.Remove(r); continue; }
                 if (r.lastFrame < frameCount && Time.scaledTime >= r.resumeAt - 1e-6) Step(r);
             }
+            // What was made during the frame starts before the physics step, as in Unity.
+            StartNew();
             Physics.Triggers();
             foreach (GameObject g in pendingDestroy.ToList())
             {
@@ -153,6 +144,22 @@ namespace UnityEngine
                 pendingLevel = null;
                 Load(level);
                 loaded = true;
+            }
+        }
+
+        static void StartNew()
+        {
+            bool startedAny = true;
+            while (startedAny)
+            {
+                startedAny = false;
+                foreach (MonoBehaviour mb in Behaviours().Where(b => !b.started).ToList())
+                {
+                    if (mb.started || !Live(mb)) continue;
+                    mb.started = true;
+                    startedAny = true;
+                    Call(mb, "Start", null, false);
+                }
             }
         }
 

@@ -19,9 +19,12 @@ public class UIImageButton : MonoBehaviour
     public bool isEnabled = true;
 }
 
+/// <summary>A text field; what is typed shows in its label.</summary>
 public class UIInput : MonoBehaviour
 {
-    public string text = "";
+    string typed = "";
+    public UILabel label;
+    public string text { get { return typed; } set { typed = value; if (label != null) label.text = value; } }
     public string functionName = "OnSubmit";
 }
 

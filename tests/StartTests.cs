@@ -110,8 +110,9 @@ public class StartTests : Play
         StartMatch();
         Do("press tab_tower", "press menu_tower/icon3", "click grid6");
         Assert.Equal("体験版では使用できません", Message());
-        Do("press menu_tower/icon1", "click grid6");
+        Do("press menu_tower/icon1", "click grid6", "press menu_tower/icon0");
         Assert.Equal(1000 - basicstats.tcost[1], sharevalue.playermana);
+        Assert.Equal(1, Field("commonojisan(Clone)").GetComponent<ojisan_stat>().towernum);
         Assert.Equal(18, Active("grid6").layer);
         Assert.Equal(Active("grid6"), Field("commonojisan(Clone)").GetComponent<ojisan_stat>().mytargetgrid);
         sharevalue.playermana = 10;
@@ -180,6 +181,7 @@ public class StartTests : Play
         StartMatch();
         Do("press tab_spirit", "type InputRangeFrom ゆうき");
         Assert.Equal("ゆうき", basicstats.sname[0]);
+        Assert.Equal("ゆうき", Label("InputRangeFrom/name"));
     }
 
     [Fact]
