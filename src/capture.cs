@@ -11,19 +11,25 @@ public class capture : MonoBehaviour
         if (captured != null)
         {
             //運んでいる霊体は運び屋と一緒に動く
-            captured.transform.position = transform.position;
+            if (gameObject.layer == 10) captured.transform.position = transform.position;
+            else
+            {
+                //運び屋が倒れたら、霊体はまた倒れて回収を待つ
+                sharevalue.deadgirl.Add(captured);
+                captured = null;
+            }
             return;
         }
         if (gameObject.layer != 10) return;
+        //回収を待つ（deadgirlにいる）霊体だけを運ぶ
         Collider[] near = Physics.OverlapSphere(transform.position, 2);
         for (int i = 0; i < near.Length; i++)
-        {
-            if (near[i].gameObject.layer == 17)
-            {
-                take(near[i].gameObject);
-                break;
-            }
-        }
+            for (int j = 0; j < sharevalue.deadgirl.length; j++)
+                if (object.Equals(near[i].gameObject, sharevalue.deadgirl[j]))
+                {
+                    take(near[i].gameObject);
+                    return;
+                }
     }
 
     //回収して、退却と同じように家へ向かう

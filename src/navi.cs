@@ -15,7 +15,8 @@ public class navi : MonoBehaviour
 
     public void Update()
     {
-        if (!canmove || mygoal == null) return;
+        //勝敗が決まったら動かない
+        if (!canmove || mygoal == null || sharevalue.ggflag) return;
         // Steps toward the goal on the ground; its own height stays.
         Vector3 way = mygoal.transform.position - transform.position;
         way.y = 0;

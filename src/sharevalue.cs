@@ -68,6 +68,7 @@ public class sharevalue : MonoBehaviour {
 		StartCoroutine(manaregen());
 		deadgirl.Clear();
 		pauseflag=false;
+		Time.timeScale=1;
 		ggflag=false;
 		canback=false;
 	}

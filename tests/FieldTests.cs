@@ -109,6 +109,13 @@ public class FieldTests : Play
         Assert.Equal(17, s.layer);
         Assert.True(Until(() => basicstats.sstatus[0] == "囚われ", 30));
         Assert.Equal(0, sharevalue.deadgirl.length);
+        GameObject carrier = Engine.SceneObjects.First(g => g.GetComponent<capture>() != null && g.GetComponent<capture>().captured == s);
+        GameObject second = Enemy(0, s.transform.position);
+        Do("wait 0.1");
+        Assert.Null(second.GetComponent<capture>().captured);
+        carrier.GetComponent<hitpoint>().am = 0;
+        Do("wait 0.1");
+        Assert.Equal(s, second.GetComponent<capture>().captured);
         Assert.True(Until(() => basicstats.sstatus[0] == "敵対中", 30));
         Assert.Contains(Enumerable.Range(0, enemyAI.myspiritnum.length), n => ((int[])enemyAI.myspiritnum[n])[0] == 0);
     }
@@ -140,19 +147,25 @@ public class FieldTests : Play
         GameObject.Find("e_base").GetComponent<hitpoint>().am = 0;
         Do("wait 0.1");
         Assert.True(sharevalue.ggflag);
-        Assert.False(Field("unit0(Clone)").GetComponent<navi>().canmove);
+        GameObject unit = Field("unit0(Clone)");
+        Assert.False(unit.GetComponent<navi>().canmove);
+        Vector3 at = unit.transform.position;
+        unit.SendMessage("moveok");
         Assert.NotNull(Field("bakuhatu(Clone)"));
         Do("key return");
         Assert.NotNull(Active("mainUI"));
         Do("wait 9");
         Assert.Equal("YOU WIN!!", GameObject.Find("ggtext").guiText.text);
         Assert.Equal(0, GameObject.Find("e_base").transform.localScale.x, 2);
+        Assert.Equal(at, unit.transform.position);
         basicstats.shp[0] = 1;
-        Do("key return");
+        Do("key space", "key return");
         Assert.NotNull(Active("Anchor/start"));
         StartMatch();
         Assert.False(sharevalue.ggflag);
         Assert.Equal(basicstats.smaxhp[0], basicstats.shp[0]);
         Assert.Equal(1000, sharevalue.playermana);
+        Do("wait 1.1");
+        Assert.Equal(1001, sharevalue.playermana);
     }
 }
