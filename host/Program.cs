@@ -101,6 +101,7 @@ public static class Game
             if (g.GetComponent<UILabel>() is UILabel l && l.text != "") yield return "label " + PathOf(g) + ": " + l.text.Replace("\n\n", " | ");
             if (g.GetComponent<GUIText>() is GUIText t && t.text != "") yield return "text " + PathOf(g) + " (alpha " + t.material.color.a.ToString("0.00") + "): " + t.text;
             if (g.GetComponent<TextMesh>() is TextMesh m && m.text != "") yield return "hp " + PathOf(g) + ": " + m.text;
+            if (g.GetComponent<Camera>() is Camera c && c.enabled) yield return "camera " + PathOf(g) + " at " + g.transform.position;
             if ((g.tag == "Player" || g.tag == "enemy") && g.transform.parent == null && g.GetComponent<hitpoint>() is hitpoint h)
                 yield return "field " + g.name + " (" + g.tag + ") layer " + g.layer + " at " + g.transform.position + " am " + h.am;
         }

@@ -60,7 +60,7 @@ public class healrotate : MonoBehaviour
 				// Clamps the zoom level to 1..6 so the camera cannot pass through or drift away
 				// from the pod. Example: zoomlevel 5 with move 3 becomes move 1, ending at 6.
 				if ((move + zoomlevel < 1)) {
-					move = zoomlevel - 1;
+					move = 1 - zoomlevel;
 				} else if ((move + zoomlevel > 6)) {
 					move = 6 - zoomlevel;
 				}

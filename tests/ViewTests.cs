@@ -23,6 +23,8 @@ public class ViewTests : Play
         Vector3 at = sharevalue.nowcamera.transform.position;
         Do("scroll 0.1", "drag right 5 0");
         Assert.NotEqual(at, sharevalue.nowcamera.transform.position);
+        Do("scroll -1");
+        Assert.Equal(1, Script<healrotate>("healcenter").zoomlevel);
         Do("key escape");
         Assert.Equal("Main Camera", sharevalue.nowcamera.name);
 
