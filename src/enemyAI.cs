@@ -323,6 +323,8 @@ public class enemyAI : MonoBehaviour {
                     bbs.transform.position = spawn;
                     bbs.SendMessage("setmygoal", manastone);
                     skcount--;
+                    // A hero picked in this step is not sent, so it waits for the next one.
+                    for (m = 0; m < myspiritnum.length; m++) if (((int[])myspiritnum[m])[0] == i) ((int[])myspiritnum[m])[1] = 0;
                 }
                 //スピリット出撃
                 else if (i != 100)

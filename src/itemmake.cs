@@ -22,7 +22,7 @@ public class itemmake : MonoBehaviour
 	public virtual void  makeitem ()
 	{
 		//マナが足りていれば制作
-		if (basicstats.icost [sharevalue.selecteditemnum] < sharevalue.playermana) {
+		if (basicstats.icost [sharevalue.selecteditemnum] <= sharevalue.playermana) {
 			sharevalue.playermana -= basicstats.icost [sharevalue.selecteditemnum];
 			basicstats.istock [sharevalue.selecteditemnum] = basicstats.istock [sharevalue.selecteditemnum] + 1;
 			transform.parent.gameObject.SendMessage("changeinfo");

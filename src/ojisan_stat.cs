@@ -40,9 +40,8 @@ public class ojisan_stat : MonoBehaviour
             }
         }
 
-        // This check still runs after returnflg is set. If mytargetgrid has been destroyed by
-        // then, this access fails.
-        if (((hitpoint)(((Component)this).gameObject.GetComponent(typeof(hitpoint)))).am < 1)
+        // This check still runs after returnflg is set, when mytargetgrid is gone and is passed by.
+        if (((hitpoint)(((Component)this).gameObject.GetComponent(typeof(hitpoint)))).am < 1 && mytargetgrid != null)
         {
             // The cell is moved to layer 8 and marked with the reserve material.
             mytargetgrid.layer = 8;

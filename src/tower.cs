@@ -100,8 +100,9 @@ public class tower : MonoBehaviour
     
     public virtual void  OnTriggerExit (  Collider obj  )
     {
-        // Leaving the range clears the target even when a different collider is the one exiting.
-        target = null;
+        // Only the exit of the current target clears it.
+        if (obj.gameObject == target)
+            target = null;
     }
     
     public virtual void  Main ()

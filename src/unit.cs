@@ -118,7 +118,7 @@ public class unit : MonoBehaviour
     
     public virtual void  OnTriggerExit (  Collider obj  )
     {
-        // Only the exit of the current target resets the unit, unlike the tower.
+        // Only the exit of the current target resets the unit.
         if (obj.gameObject == target)
         {
             target = null;

@@ -87,7 +87,10 @@ public class FieldTests : Play
     [Fact]
     public void TheEnemyAiSummonsDeploysAndRetreatsItsSpiritBelowAThird()
     {
-        Assert.True(Until(() => basicstats.sfield[1] != null, 5));
+        Do("press tab_spirit", "press goback", "wait 0.1");
+        basicstats.sfield[0].GetComponent<hitpoint>().am = 0;
+        Assert.True(Until(() => basicstats.sfield[1] != null, 8));
+        Assert.Contains(log, l => l.StartsWith("回収"));
         Assert.Contains(GameObject.FindGameObjectsWithTag("enemy"), g => g.layer == 10);
         GameObject s = basicstats.sfield[1];
         Do("wait 1");
