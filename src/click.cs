@@ -54,14 +54,14 @@ public class click : MonoBehaviour
                     label1.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).unitname;
                     // The values are joined with blank lines so they sit row for row beside the
                     // titles in label3.
-                    label2.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).am, "\n\n"), ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).attack), "\n\n"), ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).aspeed), "\n\n"), ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).move);
+                    label2.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).am + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).attack + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).aspeed + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).move;
                     label3.text = "HP\n\n攻撃力\n\n攻撃速度\n\n移動速度";
                     break;
                 default:
                     if(sharevalue.clickedobj.layer == 11)
                     {
                         label1.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).unitname;
-                        label2.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).am, "\n\n"), ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).attack), "\n\n"), ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).aspeed);
+                        label2.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).am + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).attack + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).aspeed;
                         label3.text = "HP\n\n攻撃力\n\n攻撃速度";
                     }
                     else

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Counts how many colliders are currently inside this grid cell's trigger; zero means the cell is

@@ -1,7 +1,6 @@
 //gui上のHP表示
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 
@@ -21,7 +20,7 @@ public class guihp : MonoBehaviour
 			// Shows current stored HP against max HP, where max is the base plus the ihp bonus of
 			// all four equipped items. Slot value 0 means empty, so ihp[0] is added for empty
 			// slots too.
-			guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("HP : ", (basicstats.shp [sharevalue.clickedicon]).ToString()), " / "), (basicstats.smaxhp [sharevalue.clickedicon] + basicstats.ihp [basicstats.sitem1 [sharevalue.clickedicon]] + basicstats.ihp [basicstats.sitem2 [sharevalue.clickedicon]] + basicstats.ihp [basicstats.sitem3 [sharevalue.clickedicon]] + basicstats.ihp [basicstats.sitem4 [sharevalue.clickedicon]]).ToString());
+			guiText.text = "HP : " + (basicstats.shp [sharevalue.clickedicon]).ToString() + " / " + (basicstats.smaxhp [sharevalue.clickedicon] + basicstats.ihp [basicstats.sitem1 [sharevalue.clickedicon]] + basicstats.ihp [basicstats.sitem2 [sharevalue.clickedicon]] + basicstats.ihp [basicstats.sitem3 [sharevalue.clickedicon]] + basicstats.ihp [basicstats.sitem4 [sharevalue.clickedicon]]).ToString();
 		} else {
 			// Hidden on the main camera, so the text only appears in the other camera views.
 			guiText.text = string.Empty;

@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 
@@ -76,7 +75,7 @@ public class hitpoint : MonoBehaviour
 		dmgflag = true;
 		// An exploding bullet (tag "b5") costs 50 HP. It only hits layers 10 and 16, and only when
 		// its attach flag matches the opposite side: false hits enemies, true hits players.
-		if (((flame.tag == "b5") && ((gameObject.layer == 10) || (gameObject.layer == 16)) && ((RuntimeServices.EqualityOperator(tag, "enemy") && (((bullet) flame.gameObject.GetComponent(typeof(bullet))).attach == false)) || (RuntimeServices.EqualityOperator(tag, "Player") && (((bullet) flame.gameObject.GetComponent(typeof(bullet))).attach == dmgflag))))) {
+		if (((flame.tag == "b5") && ((gameObject.layer == 10) || (gameObject.layer == 16)) && ((tag == "enemy" && (((bullet) flame.gameObject.GetComponent(typeof(bullet))).attach == false)) || (tag == "Player" && (((bullet) flame.gameObject.GetComponent(typeof(bullet))).attach == dmgflag))))) {
 			am -= 50;
 		}
 	}
@@ -88,7 +87,7 @@ public class hitpoint : MonoBehaviour
 		dmgflag = true;
 		// A blizzard hit (tag "b3") costs 2 HP. It applies at most once every 0.1 s through
 		// waittime, using the same side rule as b5.
-		if (((flame.tag == "b3") && (waittime <= 0) && ((gameObject.layer == 10) || (gameObject.layer == 16)) && ((RuntimeServices.EqualityOperator(tag, "enemy") && (((bullet_b3_frame) flame.gameObject.GetComponent(typeof(bullet_b3_frame))).attach == false)) || (RuntimeServices.EqualityOperator(tag, "Player") && (((bullet_b3_frame) flame.gameObject.GetComponent(typeof(bullet_b3_frame))).attach == dmgflag))))) {
+		if (((flame.tag == "b3") && (waittime <= 0) && ((gameObject.layer == 10) || (gameObject.layer == 16)) && ((tag == "enemy" && (((bullet_b3_frame) flame.gameObject.GetComponent(typeof(bullet_b3_frame))).attach == false)) || (tag == "Player" && (((bullet_b3_frame) flame.gameObject.GetComponent(typeof(bullet_b3_frame))).attach == dmgflag))))) {
 			am -= 2;
 			waittime = 0.1F;
 		}

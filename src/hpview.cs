@@ -1,7 +1,6 @@
 //HP表記
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 
@@ -31,7 +30,7 @@ public class hpview : MonoBehaviour
 				} else {
 					((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = "<color=" + "\"red\"" + ">";
 				}
-				((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text, RuntimeServices.op_Addition(((hitpoint) gameObject.transform.parent.gameObject.GetComponent(typeof(hitpoint))).am.ToString(), "</color>"));
+				((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = ((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text + ((hitpoint) gameObject.transform.parent.gameObject.GetComponent(typeof(hitpoint))).am.ToString() + "</color>";
 			} else {
 				((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = string.Empty;
 			}

@@ -2,7 +2,6 @@
 
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 
@@ -31,28 +30,28 @@ public class item_equip : MonoBehaviour
 				slot = sharevalue.selectedslotnum;
 				// An item already in the slot goes back to stock before the new one is put in, so
 				// every item is always counted either in stock or in one slot.
-				if (RuntimeServices.EqualityOperator(slot, 1)) {
+				if (slot == 1) {
 					//スロット１
 					if (basicstats.sitem1 [sharevalue.clickedicon] != 0) {
 						basicstats.istock [basicstats.sitem1 [sharevalue.clickedicon]] = basicstats.istock [basicstats.sitem1 [sharevalue.clickedicon]] + 1;
 					}
 					basicstats.sitem1 [sharevalue.clickedicon] = sharevalue.selecteditemnum;
 					basicstats.istock [sharevalue.selecteditemnum] = basicstats.istock [sharevalue.selecteditemnum] - 1;
-				} else if (RuntimeServices.EqualityOperator(slot, 2)) {
+				} else if (slot == 2) {
 					//スロット２
 					if (basicstats.sitem2 [sharevalue.clickedicon] != 0) {
 						basicstats.istock [basicstats.sitem2 [sharevalue.clickedicon]] = basicstats.istock [basicstats.sitem2 [sharevalue.clickedicon]] + 1;
 					}
 					basicstats.sitem2 [sharevalue.clickedicon] = sharevalue.selecteditemnum;
 					basicstats.istock [sharevalue.selecteditemnum] = basicstats.istock [sharevalue.selecteditemnum] - 1;
-				} else if (RuntimeServices.EqualityOperator(slot, 3)) {
+				} else if (slot == 3) {
 					//スロット３
 					if (basicstats.sitem3 [sharevalue.clickedicon] != 0) {
 						basicstats.istock [basicstats.sitem3 [sharevalue.clickedicon]] = basicstats.istock [basicstats.sitem3 [sharevalue.clickedicon]] + 1;
 					}
 					basicstats.sitem3 [sharevalue.clickedicon] = sharevalue.selecteditemnum;
 					basicstats.istock [sharevalue.selecteditemnum] = basicstats.istock [sharevalue.selecteditemnum] - 1;
-				} else if (RuntimeServices.EqualityOperator(slot, 4)) {
+				} else if (slot == 4) {
 					//スロット４
 					if (basicstats.sitem4 [sharevalue.clickedicon] != 0) {
 						basicstats.istock [basicstats.sitem4 [sharevalue.clickedicon]] = basicstats.istock [basicstats.sitem4 [sharevalue.clickedicon]] + 1;

@@ -1,7 +1,6 @@
 //アイテム作成中
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 

@@ -1,7 +1,6 @@
 //アイテム選択画面の選定
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 
@@ -29,25 +28,25 @@ public class itemshop : MonoBehaviour
 			{
 				int  slot;
 				slot = sharevalue.selectedslotnum;
-				if (RuntimeServices.EqualityOperator(slot, 1)) {
+				if (slot == 1) {
 					//スロット１
 					if ((basicstats.sitem1 [sharevalue.clickedicon] != 0)) {
 						basicstats.istock [basicstats.sitem1 [sharevalue.clickedicon]] = basicstats.istock [basicstats.sitem1 [sharevalue.clickedicon]] + 1;
 						basicstats.sitem1 [sharevalue.clickedicon] = 0;
 					}
-				} else if (RuntimeServices.EqualityOperator(slot, 2)) {
+				} else if (slot == 2) {
 					//スロット２
 					if ((basicstats.sitem2 [sharevalue.clickedicon] != 0)) {
 						basicstats.istock [basicstats.sitem2 [sharevalue.clickedicon]] = basicstats.istock [basicstats.sitem2 [sharevalue.clickedicon]] + 1;
 						basicstats.sitem2 [sharevalue.clickedicon] = 0;
 					}
-				} else if (RuntimeServices.EqualityOperator(slot, 3)) {
+				} else if (slot == 3) {
 					//スロット３
 					if ((basicstats.sitem3 [sharevalue.clickedicon] != 0)) {
 						basicstats.istock [basicstats.sitem3 [sharevalue.clickedicon]] = basicstats.istock [basicstats.sitem3 [sharevalue.clickedicon]] + 1;
 						basicstats.sitem3 [sharevalue.clickedicon] = 0;
 					}
-				} else if (RuntimeServices.EqualityOperator(slot, 4)) {
+				} else if (slot == 4) {
 					//スロット４
 					if ((basicstats.sitem4 [sharevalue.clickedicon] != 0)) {
 						basicstats.istock [basicstats.sitem4 [sharevalue.clickedicon]] = basicstats.istock [basicstats.sitem4 [sharevalue.clickedicon]] + 1;
