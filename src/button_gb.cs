@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class button_gb : MonoBehaviour {
@@ -56,9 +55,7 @@ public class button_gb : MonoBehaviour {
                         field.tag = "Player";//陣営をプレーヤーに
                         basicstats.sfield[sharevalue.clickedicon] = field;
                         field.SendMessage("setmygoal", GameObject.Find("enemy_manastone"));
-                        // The speed goes through parseFloat, so the receiver always gets a float
-                        // whatever numeric type move holds.
-                        field.SendMessage("setmyspeed", UnityBuiltins.parseFloat((field.GetComponent(typeof(hitpoint)) as hitpoint).move));
+                        field.SendMessage("setmyspeed", (field.GetComponent(typeof(hitpoint)) as hitpoint).move);
 
                         basicstats.sstatus[sharevalue.clickedicon] = "出撃中";
                         (this.GetComponent(typeof(AudioSource)) as AudioSource).Play();

@@ -1,7 +1,6 @@
 //回復ポットとそのカメラの挙動
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Healing pod controller: while a unit sits in the pod it regenerates HP, drains player mana and
@@ -128,7 +127,7 @@ public class healrotate : MonoBehaviour
 			// Random.value can be exactly 1, which would give 6. Rerolling keeps the pose in 0..5.
 			motionnum = 6;
 			while (motionnum == 6) {
-				motionnum = UnityBuiltins.parseInt(UnityEngine.Random.value * 6);
+				motionnum = (int) (UnityEngine.Random.value * 6);
 			}
 			myanime.SetInteger("nextpose", motionnum);
 		}

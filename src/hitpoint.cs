@@ -2,7 +2,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
 
 [Serializable]
 

@@ -21,7 +21,7 @@ public class @return : MonoBehaviour {
 					if(unit.gameObject.layer==10){
 						// Undoes the regen bonus a layer-10 unit carries, one hundredth of its
 						// cost.
-						sharevalue.playerregen-=UnityScript.Lang.UnityBuiltins.parseFloat(unit.gameObject.GetComponent<hitpoint>().cost/100f);
+						sharevalue.playerregen-=unit.gameObject.GetComponent<hitpoint>().cost/100f;
 						// Only unit number 0 can carry a captured unit; the captured one is always
 						// destroyed below once handled.
 						if(unit.gameObject.GetComponent<hitpoint>().unitnum==0&&unit.gameObject.GetComponent<capture>().captured!=null){
@@ -63,7 +63,7 @@ public class @return : MonoBehaviour {
 			}else if(this.tag=="enemy"){
 				sharevalue.enemymana+=unit.gameObject.GetComponent<hitpoint>().cost;
 				if(unit.gameObject.layer==10){
-					sharevalue.enemyregen-=UnityScript.Lang.UnityBuiltins.parseFloat(unit.gameObject.GetComponent<hitpoint>().cost/100f);
+					sharevalue.enemyregen-=unit.gameObject.GetComponent<hitpoint>().cost/100f;
 					if(unit.gameObject.GetComponent<hitpoint>().unitnum==0&&unit.gameObject.GetComponent<capture>().captured!=null){
 						if(unit.gameObject.GetComponent<capture>().captured.tag!=this.tag){
 							// A player unit captured by the enemy becomes hostile and is added to

@@ -1,5 +1,5 @@
-// Stand-in for UnityScript's runtime library (UnityScript.Lang): the dynamic Array and the
-// parse helpers, as the scripts converted from UnityScript call them.
+// Stand-in for UnityScript's runtime library (UnityScript.Lang): the dynamic Array, as the
+// scripts converted from UnityScript call it.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -12,11 +12,5 @@ namespace UnityScript.Lang
         public void Add(object value) { items.Add(value); }
         public void Clear() { items.Clear(); }
         public void RemoveAt(int index) { items.RemoveAt(index); }
-    }
-
-    public static class UnityBuiltins
-    {
-        public static float parseFloat(float value) { return value; }
-        public static int parseInt(float value) { return (int)value; }
     }
 }
