@@ -25,25 +25,18 @@ public class click : MonoBehaviour
     
     public virtual void Update()
     {
-        bool eh = true;
         // Refreshed every frame while something is selected, so stat changes show live and a
         // selection on an unlisted layer is cleared.
-        if(((UnityEngine.Object) sharevalue.clickedobj) != ((UnityEngine.Object) null))
+        if(sharevalue.clickedobj != null)
         {
-            UILabel label1 = null;
-            UILabel label2 = null;
-            UILabel label3 = null;
-            label1 = ((UILabel) GameObject.Find("targetname").GetComponent("UILabel"));
-            label2 = ((UILabel) GameObject.Find("targetstats").GetComponent("UILabel"));
-            label3 = ((UILabel) GameObject.Find("targetstatstitle").GetComponent("UILabel"));
+            UILabel nametext = (UILabel) GameObject.Find("targetname").GetComponent("UILabel");
+            UILabel stattext = (UILabel) GameObject.Find("targetstats").GetComponent("UILabel");
+            UILabel titletext = (UILabel) GameObject.Find("targetstatstitle").GetComponent("UILabel");
             // Hides every hit-area marker first so only the selected object's marker stays
             // visible.
-            GameObject[] objects0 = GameObject.FindGameObjectsWithTag("hitarea");
-            int i0 = 0;
-            for (GameObject obj0 = null; i0 < objects0.Length; ++i0) { obj0 = objects0[i0]; {
-                    obj0.renderer.enabled = false;
-                } }
-            if(((UnityEngine.Object) sharevalue.clickedobj.transform.FindChild("hitarea")) != ((UnityEngine.Object) null))((Component) sharevalue.clickedobj.transform.FindChild("hitarea")).renderer.enabled = true;
+            foreach (GameObject hitarea in GameObject.FindGameObjectsWithTag("hitarea"))
+                hitarea.renderer.enabled = false;
+            if(sharevalue.clickedobj.transform.FindChild("hitarea") != null)sharevalue.clickedobj.transform.FindChild("hitarea").renderer.enabled = true;
             // Layers 10, 15, 16 and 17 show four stats including move; layer 11 shows three
             // without move; any other layer drops the selection and blanks the labels.
             switch(sharevalue.clickedobj.layer){
@@ -51,35 +44,34 @@ public class click : MonoBehaviour
                 case 16:
                 case 17:
                 case 15:
-                    label1.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).unitname;
+                    nametext.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).unitname;
                     // The values are joined with blank lines so they sit row for row beside the
-                    // titles in label3.
-                    label2.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).am + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).attack + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).aspeed + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).move;
-                    label3.text = "HP\n\n攻撃力\n\n攻撃速度\n\n移動速度";
+                    // titles in titletext.
+                    stattext.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).am + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).attack + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).aspeed + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).move;
+                    titletext.text = "HP\n\n攻撃力\n\n攻撃速度\n\n移動速度";
                     break;
                 default:
                     if(sharevalue.clickedobj.layer == 11)
                     {
-                        label1.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).unitname;
-                        label2.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).am + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).attack + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).aspeed;
-                        label3.text = "HP\n\n攻撃力\n\n攻撃速度";
+                        nametext.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).unitname;
+                        stattext.text = ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).am + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).attack + "\n\n" + ((hitpoint) sharevalue.clickedobj.gameObject.GetComponent(typeof(hitpoint))).aspeed;
+                        titletext.text = "HP\n\n攻撃力\n\n攻撃速度";
                     }
                     else
                     {
                         sharevalue.clickedobj = null;
-                        label1.text = string.Empty;
-                        label2.text = string.Empty;
-                        label3.text = string.Empty;
+                        nametext.text = string.Empty;
+                        stattext.text = string.Empty;
+                        titletext.text = string.Empty;
                     }
                     break;
             }
         }
         if(Input.GetMouseButtonDown(0))
         {
-            Ray r = new Ray();
-            RaycastHit hit = new RaycastHit();
-            int layers = 0;
-            r = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Ray r = Camera.main.ScreenPointToRay(Input.mousePosition);
+            RaycastHit hit;
+            int layers;
             // With tab "t" the ray hits only layers 5 and 8 (mask 288); otherwise it hits every
             // layer except 8 and 9 (768 inverted).
             if(((sharevalue.clickedtab == "t")))
@@ -91,38 +83,36 @@ public class click : MonoBehaviour
                 layers = 768;
                 layers = ~layers;
             }
-            if(Physics.Raycast(r, out hit, (float) (float) 100, (int) layers))
+            if(Physics.Raycast(r, out hit, 100, layers))
             {
-                GameObject hit0 = null;
-                hit0 = ((Component) hit.collider).gameObject;
+                GameObject hitobj = hit.collider.gameObject;
                 // A grid cell spawns a unit unless paused, which shows a message instead; any
                 // other hit becomes the selection.
-                if(hit0.tag == "grid")if(sharevalue.pauseflag == eh)
+                if(hitobj.tag == "grid")if(sharevalue.pauseflag)
                 {
                     GameObject.Find("errmsg").guiText.text = "ポーズ中";
                     GameObject.Find("errmsg").SendMessage("changealpha");
                 }
-                else createojisan(hit0);
-                else sharevalue.clickedobj = hit0;
+                else createojisan(hitobj);
+                else sharevalue.clickedobj = hitobj;
             }
         }
-        if(Input.GetAxis("Mouse ScrollWheel") != (float) (int) 0L)
+        if(Input.GetAxis("Mouse ScrollWheel") != 0)
         {
             // Zoom steps are 6 units along the view direction per scroll unit and apply only when
             // the resulting |y| stays strictly between 2 and 20.
-            if(!(Mathf.Abs((((this.transform.position + (this.transform.forward * Input.GetAxis("Mouse ScrollWheel")) * (float) 6)).y)) <= (float) (int) 2L))if(!(Mathf.Abs((((this.transform.position + (this.transform.forward * Input.GetAxis("Mouse ScrollWheel")) * (float) 6)).y)) >= (float) (int) 20L))this.transform.position = (this.transform.position + (this.transform.forward * Input.GetAxis("Mouse ScrollWheel")) * (float) 6);
+            if(!(Mathf.Abs((((this.transform.position + (this.transform.forward * Input.GetAxis("Mouse ScrollWheel")) * 6)).y)) <= 2))if(!(Mathf.Abs((((this.transform.position + (this.transform.forward * Input.GetAxis("Mouse ScrollWheel")) * 6)).y)) >= 20))this.transform.position = (this.transform.position + (this.transform.forward * Input.GetAxis("Mouse ScrollWheel")) * 6);
             // Below height 2 the move still happens, but zooming in (positive scroll) restores the
             // old height, so only horizontal motion results.
-            if(!(Mathf.Abs(this.transform.position.y) >= (float) (int) 2L))
+            if(!(Mathf.Abs(this.transform.position.y) >= 2))
             {
                 float y0 = this.transform.position.y;
-                this.transform.position = (this.transform.position + (this.transform.forward * Input.GetAxis("Mouse ScrollWheel")) * (float) 6);
-                if(!(Input.GetAxis("Mouse ScrollWheel") <= (float) (int) 0L))
+                this.transform.position = (this.transform.position + (this.transform.forward * Input.GetAxis("Mouse ScrollWheel")) * 6);
+                if(!(Input.GetAxis("Mouse ScrollWheel") <= 0))
                 {
-                    float fod0 = 0;
-                    Vector3 vob0 = this.transform.position;
-                    vob0.y = fod0 = y0;
-                    this.transform.position = vob0;
+                    Vector3 position = this.transform.position;
+                    position.y = y0;
+                    this.transform.position = position;
                 }
             }
         }
@@ -131,59 +121,53 @@ public class click : MonoBehaviour
             float y1 = this.transform.position.y;
             // Pans at 0.66 units per mouse unit against the drag direction, then restores y so
             // panning never changes height.
-            this.transform.position = (this.transform.position + (this.transform.up * Input.GetAxis("Mouse Y")) * -(float) 0.66);
-            this.transform.position = (this.transform.position + (this.transform.right * Input.GetAxis("Mouse X")) * -(float) 0.66);
-            float fod1 = 0;
-            Vector3 vob1 = this.transform.position;
-            vob1.y = fod1 = y1;
-            this.transform.position = vob1;
+            this.transform.position = (this.transform.position + (this.transform.up * Input.GetAxis("Mouse Y")) * -0.66f);
+            this.transform.position = (this.transform.position + (this.transform.right * Input.GetAxis("Mouse X")) * -0.66f);
+            Vector3 position = this.transform.position;
+            position.y = y1;
+            this.transform.position = position;
             // Panning keeps x and z within -10 to 30; these checks run only while the middle
             // button is held.
-            if(!(this.transform.position.x <= (float) (int) 30L))
+            if(!(this.transform.position.x <= 30))
             {
-                int fod2 = 30;
-                Vector3 vob2 = this.transform.position;
-                vob2.x = fod2 = fod2;
-                this.transform.position = vob2;
+                Vector3 clamped = this.transform.position;
+                clamped.x = 30;
+                this.transform.position = clamped;
             }
-            if(!(this.transform.position.x >= (float) (int) -10L))
+            if(!(this.transform.position.x >= -10))
             {
-                int fod3 = -10;
-                Vector3 vob3 = this.transform.position;
-                vob3.x = fod3 = fod3;
-                this.transform.position = vob3;
+                Vector3 clamped = this.transform.position;
+                clamped.x = -10;
+                this.transform.position = clamped;
             }
-            if(!(this.transform.position.z <= (float) (int) 30L))
+            if(!(this.transform.position.z <= 30))
             {
-                int fod4 = 30;
-                Vector3 vob4 = this.transform.position;
-                vob4.z = fod4 = fod4;
-                this.transform.position = vob4;
+                Vector3 clamped = this.transform.position;
+                clamped.z = 30;
+                this.transform.position = clamped;
             }
-            if(!(this.transform.position.z >= (float) (int) -10L))
+            if(!(this.transform.position.z >= -10))
             {
-                int fod5 = -10;
-                Vector3 vob5 = this.transform.position;
-                vob5.z = fod5 = fod5;
-                this.transform.position = vob5;
+                Vector3 clamped = this.transform.position;
+                clamped.z = -10;
+                this.transform.position = clamped;
             }
         }
         if(Input.GetMouseButtonDown(1))
         {
-            Ray r2 = new Ray();
-            RaycastHit hit2 = new RaycastHit();
             // The orbit pivot is where the screen centre ray meets the scene, flattened to y 0.
-            r2 = Camera.main.ScreenPointToRay(new Vector3((float) (Screen.width / 2), (float) (Screen.height / 2), (float) 0));
-            if(Physics.Raycast(r2, out hit2, (float) (float) 100))
+            Ray r = Camera.main.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+            RaycastHit hit;
+            if(Physics.Raycast(r, out hit, 100))
             {
-                rpoint = hit2.point;
+                rpoint = hit.point;
                 rpoint.y = 0;
                 distance = Vector3.Distance(this.transform.position, rpoint);
             }
-            else rpoint = new Vector3((float) 999, (float) 999, (float) 999);
+            else rpoint = new Vector3(999, 999, 999);
         }
         // Orbits 3 degrees per mouse unit around the vertical axis through the pivot.
-        if(Input.GetMouseButton(1) && rpoint != new Vector3((float) 999, (float) 999, (float) 999))this.transform.RotateAround(rpoint, Vector3.up, Input.GetAxis("Mouse X") * (float) 3);
+        if(Input.GetMouseButton(1) && rpoint != new Vector3(999, 999, 999))this.transform.RotateAround(rpoint, Vector3.up, Input.GetAxis("Mouse X") * 3);
     }
     
     /// <summary>
@@ -199,24 +183,23 @@ public class click : MonoBehaviour
             GameObject.Find("errmsg").guiText.text = "体験版では使用できません";
             GameObject.Find("errmsg").SendMessage("changealpha");
         }
-        else if(!(sharevalue.playermana >= basicstats.tcost[(int) System.Math.Floor((System.Double) sharevalue.clickedicon)]))
+        else if(!(sharevalue.playermana >= basicstats.tcost[sharevalue.clickedicon]))
         {
             GameObject.Find("errmsg").guiText.text = "マナが足りません";
             GameObject.Find("errmsg").SendMessage("changealpha");
         }
         else
         {
-            sharevalue.playermana -= basicstats.tcost[(int) System.Math.Floor((System.Double) sharevalue.clickedicon)];
+            sharevalue.playermana -= basicstats.tcost[sharevalue.clickedicon];
             // Layer 18 and the yoyaku material mark the cell as taken; layer 18 is not in the
             // four-stat or three-stat lists, so the cell's stats are never shown.
             clicked.renderer.material = yoyaku;
             clicked.layer = 18;
-            GameObject spawn = null;
-            spawn = ((GameObject) UnityEngine.Object.Instantiate(commonojisan));
+            GameObject spawn = (GameObject) Instantiate(commonojisan);
             spawn.tag = "Player";
             spawn.transform.position = sharevalue.playerspawn;
             ((ojisan_stat) spawn.GetComponent(typeof(ojisan_stat))).mytargetgrid = clicked;
-            ((hitpoint) spawn.GetComponent(typeof(hitpoint))).cost = basicstats.tcost[(int) System.Math.Floor((System.Double) sharevalue.clickedicon)];
+            ((hitpoint) spawn.GetComponent(typeof(hitpoint))).cost = basicstats.tcost[sharevalue.clickedicon];
             ((AudioSource) this.GetComponent(typeof(AudioSource))).Play();
             // The goal is sent after the position and target are set, so the unit's handler sees
             // them.
