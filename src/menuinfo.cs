@@ -9,33 +9,28 @@ public class menuinfo : MonoBehaviour
     }
 
     /// <summary>
-    /// Refreshes the live soldier stats each frame.
+    /// Refreshes the live spirit stats each frame.
     /// </summary>
     public virtual new void Update()
     {
-        // This runs every frame only for the soldier tab, so current HP and equipment changes show
+        // This runs every frame only for the spirit tab, so current HP and equipment changes show
         // without another changeinfo call. It writes to the "stat" label even while the item page
         // is open.
         if (sharevalue.clickedtab == "s")
         {
-            UILabel stattext = null;
-            stattext = (UILabel)(((Component)((Component)this).transform.FindChild("stat")).GetComponent("UILabel"));
-            int addhp = 0;
-            int addattack = 0;
-            int addas = 0;
-            int addmove = 0;
-            // Total max HP is the soldier's own max HP plus the HP bonus of the item in each of
+            UILabel stattext = (UILabel) transform.FindChild("stat").GetComponent("UILabel");
+            // Total max HP is the spirit's own max HP plus the HP bonus of the item in each of
             // its four slots. Each slot value is used as an index into the item tables, so an
             // empty slot must still map to a valid entry. For example, base 100 with slot bonuses
             // 10, 0, 0, 5 gives 115.
-            addhp = (int)(basicstats.smaxhp[sharevalue.clickedicon] + basicstats.ihp[basicstats.sitem1[sharevalue.clickedicon]] + basicstats.ihp[basicstats.sitem2[sharevalue.clickedicon]] + basicstats.ihp[basicstats.sitem3[sharevalue.clickedicon]] + basicstats.ihp[basicstats.sitem4[sharevalue.clickedicon]]);
-            addattack = (int)(basicstats.sdamage_u[sharevalue.clickedicon] + basicstats.idamage_u[basicstats.sitem1[sharevalue.clickedicon]] + basicstats.idamage_u[basicstats.sitem2[sharevalue.clickedicon]] + basicstats.idamage_u[basicstats.sitem3[sharevalue.clickedicon]] + basicstats.idamage_u[basicstats.sitem4[sharevalue.clickedicon]]);
-            addas = (int)(basicstats.sattackspeed[sharevalue.clickedicon] + basicstats.ias[basicstats.sitem1[sharevalue.clickedicon]] + basicstats.ias[basicstats.sitem2[sharevalue.clickedicon]] + basicstats.ias[basicstats.sitem3[sharevalue.clickedicon]] + basicstats.ias[basicstats.sitem4[sharevalue.clickedicon]]);
-            addmove = (int)(basicstats.smovespeed[sharevalue.clickedicon] + basicstats.imove[basicstats.sitem1[sharevalue.clickedicon]] + basicstats.imove[basicstats.sitem2[sharevalue.clickedicon]] + basicstats.imove[basicstats.sitem3[sharevalue.clickedicon]] + basicstats.imove[basicstats.sitem4[sharevalue.clickedicon]]);
+            int addhp = basicstats.smaxhp[sharevalue.clickedicon] + basicstats.ihp[basicstats.sitem1[sharevalue.clickedicon]] + basicstats.ihp[basicstats.sitem2[sharevalue.clickedicon]] + basicstats.ihp[basicstats.sitem3[sharevalue.clickedicon]] + basicstats.ihp[basicstats.sitem4[sharevalue.clickedicon]];
+            int addattack = basicstats.sdamage_u[sharevalue.clickedicon] + basicstats.idamage_u[basicstats.sitem1[sharevalue.clickedicon]] + basicstats.idamage_u[basicstats.sitem2[sharevalue.clickedicon]] + basicstats.idamage_u[basicstats.sitem3[sharevalue.clickedicon]] + basicstats.idamage_u[basicstats.sitem4[sharevalue.clickedicon]];
+            int addas = basicstats.sattackspeed[sharevalue.clickedicon] + basicstats.ias[basicstats.sitem1[sharevalue.clickedicon]] + basicstats.ias[basicstats.sitem2[sharevalue.clickedicon]] + basicstats.ias[basicstats.sitem3[sharevalue.clickedicon]] + basicstats.ias[basicstats.sitem4[sharevalue.clickedicon]];
+            int addmove = basicstats.smovespeed[sharevalue.clickedicon] + basicstats.imove[basicstats.sitem1[sharevalue.clickedicon]] + basicstats.imove[basicstats.sitem2[sharevalue.clickedicon]] + basicstats.imove[basicstats.sitem3[sharevalue.clickedicon]] + basicstats.imove[basicstats.sitem4[sharevalue.clickedicon]];
             // The first line reads current HP over total max HP. The other values are the
             // equipment-adjusted attack, attack speed and move speed, separated by blank lines so
             // they match the fixed stat titles beside them.
-            stattext.text = (basicstats.shp[sharevalue.clickedicon].ToString() + " / " + addhp.ToString() + "\n\n" + addattack.ToString() + "\n\n" + addas.ToString() + "\n\n" + addmove.ToString());
+            stattext.text = basicstats.shp[sharevalue.clickedicon].ToString() + " / " + addhp.ToString() + "\n\n" + addattack.ToString() + "\n\n" + addas.ToString() + "\n\n" + addmove.ToString();
         }
     }
 
@@ -46,7 +41,7 @@ public class menuinfo : MonoBehaviour
     /// </summary>
     public virtual void changeinfo()
     {
-        UISprite bigicon = (UISprite)(((UnityEngine.Component)((Component)this).transform.FindChild("bigicon")).gameObject.GetComponent("UISprite"));
+        UISprite bigicon = (UISprite) transform.FindChild("bigicon").gameObject.GetComponent("UISprite");
         // The sprite name is the tab letter plus a one-based index, e.g. tab "t" with clickedicon
         // 2 gives "t3".
         bigicon.spriteName = (sharevalue.clickedtab + (sharevalue.clickedicon + 1).ToString());
@@ -56,26 +51,25 @@ public class menuinfo : MonoBehaviour
         UILabel costtext = null;
         UILabel leveltext = null;
         UILabel modetext = null;
-        var _switch4 = sharevalue.clickedtab;
         UILabel labelviewheal, labelitemtrans, labelsummon;
         UIImageButton viewheal, itemtrans, summon;
         UILabel labelupgrade;
         GameObject hpup, attackup, asup;
-        string toysoldierstatus;
+        string spiritstatus;
         UILabel item_0, item_1, item_2;
         UILabel pagetext;
         UILabel itemnametext, itemstocktext;
         UIImageButton item_statbutton1, item_statbutton2, item_statbutton3, item_statbutton4;
-        int pagenum;
+        int slotnum;
         UIImageButton item_poss0, item_poss1, item_poss2;
 
-        switch (_switch4)
+        switch (sharevalue.clickedtab)
         {
             case "t":
-                nametext = (UILabel)(((Component)((Component)this).transform.FindChild("name")).GetComponent("UILabel"));
-                discriptiontext = (UILabel)(((Component)((Component)this).transform.FindChild("discription")).GetComponent("UILabel"));
-                stattext = (UILabel)(((Component)((Component)this).transform.FindChild("stat")).GetComponent("UILabel"));
-                costtext = (UILabel)(((Component)((Component)this).transform.FindChild("cost")).GetComponent("UILabel"));
+                nametext = (UILabel) transform.FindChild("name").GetComponent("UILabel");
+                discriptiontext = (UILabel) transform.FindChild("discription").GetComponent("UILabel");
+                stattext = (UILabel) transform.FindChild("stat").GetComponent("UILabel");
+                costtext = (UILabel) transform.FindChild("cost").GetComponent("UILabel");
                 nametext.text = basicstats.tname[sharevalue.clickedicon];
                 discriptiontext.text = basicstats.tdiscription[sharevalue.clickedicon];
                 // Range alone is formatted with two decimals. The other tower stats use the
@@ -85,18 +79,18 @@ public class menuinfo : MonoBehaviour
                 break;
 
             case "u":
-                nametext = (UILabel)(((Component)((Component)this).transform.FindChild("name")).GetComponent("UILabel"));
-                discriptiontext = (UILabel)(((Component)((Component)this).transform.FindChild("discription")).GetComponent("UILabel"));
-                stattext = (UILabel)(((Component)((Component)this).transform.FindChild("stat")).GetComponent("UILabel"));
-                costtext = (UILabel)(((Component)((Component)this).transform.FindChild("cost")).GetComponent("UILabel"));
+                nametext = (UILabel) transform.FindChild("name").GetComponent("UILabel");
+                discriptiontext = (UILabel) transform.FindChild("discription").GetComponent("UILabel");
+                stattext = (UILabel) transform.FindChild("stat").GetComponent("UILabel");
+                costtext = (UILabel) transform.FindChild("cost").GetComponent("UILabel");
                 // The unit's stats are copied into sharevalue here so the summon step can read
                 // what the panel shows. Selecting a unit therefore overwrites the last summon
                 // values.
-                sharevalue.summonhp = (int)(basicstats.uhp[sharevalue.clickedicon]);
-                sharevalue.summonattack = (int)(basicstats.udamage_u[sharevalue.clickedicon]);
-                sharevalue.summonas = (int)(basicstats.uattackspeed[sharevalue.clickedicon]);
-                sharevalue.summonmove = (int)(basicstats.umovespeed[sharevalue.clickedicon]);
-                sharevalue.summoncost = (int)(basicstats.ucost[sharevalue.clickedicon]);
+                sharevalue.summonhp = basicstats.uhp[sharevalue.clickedicon];
+                sharevalue.summonattack = basicstats.udamage_u[sharevalue.clickedicon];
+                sharevalue.summonas = basicstats.uattackspeed[sharevalue.clickedicon];
+                sharevalue.summonmove = basicstats.umovespeed[sharevalue.clickedicon];
+                sharevalue.summoncost = basicstats.ucost[sharevalue.clickedicon];
                 nametext.text = basicstats.uname[sharevalue.clickedicon];
                 discriptiontext.text = basicstats.udiscription[sharevalue.clickedicon];
                 stattext.text = (((((sharevalue.summonhp.ToString() + "\n\n") + sharevalue.summonattack.ToString()) + "\n\n") + sharevalue.summonas.ToString()) + "\n\n") + sharevalue.summonmove.ToString();
@@ -104,67 +98,57 @@ public class menuinfo : MonoBehaviour
                 break;
 
             case "s":
-                // The soldier tab has two views: the status view, and the equipment view when
+                // The spirit tab has two views: the status view, and the equipment view when
                 // itemmode is set.
                 if (!(sharevalue.itemmode))
                 {
                     // The name label sits under the "InputRangeFrom" child, not directly under
                     // this panel.
-                    nametext = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("InputRangeFrom")).transform.FindChild("name")).GetComponent("UILabel"));
-                    leveltext = (UILabel)(((Component)((Component)this).transform.FindChild("lv")).GetComponent("UILabel"));
-                    costtext = (UILabel)(((Component)((Component)this).transform.FindChild("cost")).GetComponent("UILabel"));
-                    modetext = (UILabel)(((Component)((Component)this).transform.FindChild("mode")).GetComponent("UILabel"));
+                    nametext = (UILabel) transform.FindChild("InputRangeFrom").transform.FindChild("name").GetComponent("UILabel");
+                    leveltext = (UILabel) transform.FindChild("lv").GetComponent("UILabel");
+                    costtext = (UILabel) transform.FindChild("cost").GetComponent("UILabel");
+                    modetext = (UILabel) transform.FindChild("mode").GetComponent("UILabel");
                     modetext.text = basicstats.sstatus[sharevalue.clickedicon];
                     nametext.text = basicstats.sname[sharevalue.clickedicon];
                     leveltext.text = (((((basicstats.slv[sharevalue.clickedicon] + "\n\n") + basicstats.sexp[sharevalue.clickedicon]) + "\n\n") + basicstats.slove[sharevalue.clickedicon].ToString("N2")));
-                    // scost is used as one value for every soldier, not indexed by the selection.
+                    // scost is used as one value for every spirit, not indexed by the selection.
                     costtext.text = basicstats.scost.ToString();
-                    labelviewheal = null;
-                    labelitemtrans = null;
-                    labelsummon = null;
-                    viewheal = null;
-                    itemtrans = null;
-                    summon = null;
-                    labelupgrade = null;
-                    labelupgrade = (UILabel)(((Component)((Component)this).transform.FindChild("upp")).GetComponent("UILabel"));
-                    labelviewheal = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("viewheal")).transform.FindChild("Label")).GetComponent("UILabel"));
-                    labelitemtrans = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("itemtrans")).transform.FindChild("Label")).GetComponent("UILabel"));
-                    labelsummon = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("goback")).transform.FindChild("Label")).GetComponent("UILabel"));
-                    viewheal = (UIImageButton)(((Component)((Component)this).transform.FindChild("viewheal")).GetComponent("UIImageButton"));
-                    itemtrans = (UIImageButton)(((Component)((Component)this).transform.FindChild("itemtrans")).GetComponent("UIImageButton"));
-                    summon = (UIImageButton)(((Component)((Component)this).transform.FindChild("goback")).GetComponent("UIImageButton"));
-                    hpup = null;
-                    attackup = null;
-                    asup = null;
-                    hpup = ((Component)((Component)this).transform.FindChild("hp_up")).gameObject;
-                    attackup = ((Component)((Component)this).transform.FindChild("attack_up")).gameObject;
-                    asup = ((Component)((Component)this).transform.FindChild("as_up")).gameObject;
-                    toysoldierstatus = basicstats.sstatus[sharevalue.clickedicon];
+                    labelupgrade = (UILabel) transform.FindChild("upp").GetComponent("UILabel");
+                    labelviewheal = (UILabel) transform.FindChild("viewheal").transform.FindChild("Label").GetComponent("UILabel");
+                    labelitemtrans = (UILabel) transform.FindChild("itemtrans").transform.FindChild("Label").GetComponent("UILabel");
+                    labelsummon = (UILabel) transform.FindChild("goback").transform.FindChild("Label").GetComponent("UILabel");
+                    viewheal = (UIImageButton) transform.FindChild("viewheal").GetComponent("UIImageButton");
+                    itemtrans = (UIImageButton) transform.FindChild("itemtrans").GetComponent("UIImageButton");
+                    summon = (UIImageButton) transform.FindChild("goback").GetComponent("UIImageButton");
+                    hpup = transform.FindChild("hp_up").gameObject;
+                    attackup = transform.FindChild("attack_up").gameObject;
+                    asup = transform.FindChild("as_up").gameObject;
+                    spiritstatus = basicstats.sstatus[sharevalue.clickedicon];
                     // The status string picks which controls appear. It must match these literals
                     // exactly, and anything else only logs "error" and leaves the controls as they
                     // were.
-                    if (toysoldierstatus == "未召喚")
+                    if (spiritstatus == "未召喚")
                     {
                         // summon
-                        ((Component)((Component)this).transform.FindChild("cost")).active = true;
-                        ((Component)((Component)this).transform.FindChild("cost_title")).active = true;
-                        ((Component)((Component)this).transform.FindChild("summon")).active = true;
-                        ((Component)((Component)this).transform.FindChild("viewheal")).active = false;
-                        ((Component)((Component)this).transform.FindChild("itemtrans")).active = false;
-                        ((Component)((Component)this).transform.FindChild("goback")).active = false;
+                        transform.FindChild("cost").active = true;
+                        transform.FindChild("cost_title").active = true;
+                        transform.FindChild("summon").active = true;
+                        transform.FindChild("viewheal").active = false;
+                        transform.FindChild("itemtrans").active = false;
+                        transform.FindChild("goback").active = false;
                         labelupgrade.text = string.Empty;
                         hpup.active = false;
                         attackup.active = false;
                         asup.active = false;
                     }
-                    else if (toysoldierstatus == "待機中")
+                    else if (spiritstatus == "待機中")
                     {
-                        ((Component)((Component)this).transform.FindChild("cost")).active = false;
-                        ((Component)((Component)this).transform.FindChild("cost_title")).active = false;
-                        ((Component)((Component)this).transform.FindChild("summon")).active = false;
-                        ((Component)((Component)this).transform.FindChild("viewheal")).active = true;
-                        ((Component)((Component)this).transform.FindChild("itemtrans")).active = true;
-                        ((Component)((Component)this).transform.FindChild("goback")).active = true;
+                        transform.FindChild("cost").active = false;
+                        transform.FindChild("cost_title").active = false;
+                        transform.FindChild("summon").active = false;
+                        transform.FindChild("viewheal").active = true;
+                        transform.FindChild("itemtrans").active = true;
+                        transform.FindChild("goback").active = true;
 
 
                         labelviewheal.text = "回復";
@@ -193,27 +177,26 @@ public class menuinfo : MonoBehaviour
                         }
 
                     }
-                    else if (toysoldierstatus == "出撃中")
+                    else if (spiritstatus == "出撃中")
                     {
-                        ((Component)((Component)this).transform.FindChild("cost")).active = false;
-                        ((Component)((Component)this).transform.FindChild("cost_title")).active = false;
-                        ((Component)((Component)this).transform.FindChild("summon")).active = false;
-                        ((Component)((Component)this).transform.FindChild("viewheal")).active = true;
-                        ((Component)((Component)this).transform.FindChild("itemtrans")).active = true;
-                        ((Component)((Component)this).transform.FindChild("goback")).active = true;
+                        transform.FindChild("cost").active = false;
+                        transform.FindChild("cost_title").active = false;
+                        transform.FindChild("summon").active = false;
+                        transform.FindChild("viewheal").active = true;
+                        transform.FindChild("itemtrans").active = true;
+                        transform.FindChild("goback").active = true;
 
 
                         labelviewheal.text = "シンクロ";
                         labelitemtrans.text = "強制転送";
 
-                        MonoBehaviour me = null;
-                        // The on-field object for this soldier must carry a hitpoint component, or
-                        // the cast below throws.
-                        me = (MonoBehaviour)(basicstats.sfield[sharevalue.clickedicon].GetComponent(typeof(hitpoint)));
+                        // The on-field object for this spirit must carry a hitpoint component, or
+                        // reading its returnflag below throws.
+                        hitpoint fieldstat = (hitpoint) basicstats.sfield[sharevalue.clickedicon].GetComponent(typeof(hitpoint));
 
                         // The third button toggles between retreat and cancelling the retreat,
                         // depending on the unit's returnflag.
-                        if (!((hitpoint)(me)).returnflag)
+                        if (!fieldstat.returnflag)
                         {
                             labelsummon.text = "退却";
                         }
@@ -234,14 +217,14 @@ public class menuinfo : MonoBehaviour
 
 
                     }
-                    else if (toysoldierstatus == "回復中")
+                    else if (spiritstatus == "回復中")
                     {
-                        ((Component)((Component)this).transform.FindChild("cost")).active = false;
-                        ((Component)((Component)this).transform.FindChild("cost_title")).active = false;
-                        ((Component)((Component)this).transform.FindChild("summon")).active = false;
-                        ((Component)((Component)this).transform.FindChild("viewheal")).active = true;
-                        ((Component)((Component)this).transform.FindChild("itemtrans")).active = true;
-                        ((Component)((Component)this).transform.FindChild("goback")).active = true;
+                        transform.FindChild("cost").active = false;
+                        transform.FindChild("cost_title").active = false;
+                        transform.FindChild("summon").active = false;
+                        transform.FindChild("viewheal").active = true;
+                        transform.FindChild("itemtrans").active = true;
+                        transform.FindChild("goback").active = true;
 
 
 
@@ -268,14 +251,14 @@ public class menuinfo : MonoBehaviour
                             asup.active = false;
                         }
                     }
-                    else if (toysoldierstatus == "囚われ")
+                    else if (spiritstatus == "囚われ")
                     {
-                        ((Component)((Component)this).transform.FindChild("cost")).active = false;
-                        ((Component)((Component)this).transform.FindChild("cost_title")).active = false;
-                        ((Component)((Component)this).transform.FindChild("summon")).active = false;
-                        ((Component)((Component)this).transform.FindChild("viewheal")).active = true;
-                        ((Component)((Component)this).transform.FindChild("itemtrans")).active = true;
-                        ((Component)((Component)this).transform.FindChild("goback")).active = true;
+                        transform.FindChild("cost").active = false;
+                        transform.FindChild("cost_title").active = false;
+                        transform.FindChild("summon").active = false;
+                        transform.FindChild("viewheal").active = true;
+                        transform.FindChild("itemtrans").active = true;
+                        transform.FindChild("goback").active = true;
 
                         labelviewheal.text = "視点変更";
                         labelitemtrans.text = "強制転送";
@@ -291,14 +274,14 @@ public class menuinfo : MonoBehaviour
                         attackup.active = false;
                         asup.active = false;
                     }
-                    else if (toysoldierstatus == "敵対中")
+                    else if (spiritstatus == "敵対中")
                     {
-                        ((Component)((Component)this).transform.FindChild("cost")).active = false;
-                        ((Component)((Component)this).transform.FindChild("cost_title")).active = false;
-                        ((Component)((Component)this).transform.FindChild("summon")).active = false;
-                        ((Component)((Component)this).transform.FindChild("viewheal")).active = false;
-                        ((Component)((Component)this).transform.FindChild("itemtrans")).active = false;
-                        ((Component)((Component)this).transform.FindChild("goback")).active = false;
+                        transform.FindChild("cost").active = false;
+                        transform.FindChild("cost_title").active = false;
+                        transform.FindChild("summon").active = false;
+                        transform.FindChild("viewheal").active = false;
+                        transform.FindChild("itemtrans").active = false;
+                        transform.FindChild("goback").active = false;
 
                         labelupgrade.text = string.Empty;
                         hpup.active = false;
@@ -306,14 +289,14 @@ public class menuinfo : MonoBehaviour
                         asup.active = false;
 
                     }
-                    else if (toysoldierstatus == "拘束中")
+                    else if (spiritstatus == "拘束中")
                     {
-                        ((Component)((Component)this).transform.FindChild("cost")).active = false;
-                        ((Component)((Component)this).transform.FindChild("cost_title")).active = false;
-                        ((Component)((Component)this).transform.FindChild("summon")).active = false;
-                        ((Component)((Component)this).transform.FindChild("viewheal")).active = true;
-                        ((Component)((Component)this).transform.FindChild("itemtrans")).active = true;
-                        ((Component)((Component)this).transform.FindChild("goback")).active = false;
+                        transform.FindChild("cost").active = false;
+                        transform.FindChild("cost_title").active = false;
+                        transform.FindChild("summon").active = false;
+                        transform.FindChild("viewheal").active = true;
+                        transform.FindChild("itemtrans").active = true;
+                        transform.FindChild("goback").active = false;
 
                         // This branch leaves viewheal's enabled state as the last state set it,
                         // and does not touch the summon button.
@@ -334,18 +317,14 @@ public class menuinfo : MonoBehaviour
                 }
                 else
                 {
-                    UILabel item_statslot1text = null;
-                    UILabel item_statslot2text = null;
-                    UILabel item_statslot3text = null;
-                    UILabel item_statslot4text = null;
 
 
                     // Equipment view: each of the four slot labels shows the name of the item
                     // equipped there.
-                    item_statslot1text = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("itemslot1")).transform.FindChild("Label")).GetComponent("UILabel"));
-                    item_statslot2text = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("itemslot2")).transform.FindChild("Label")).GetComponent("UILabel"));
-                    item_statslot3text = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("itemslot3")).transform.FindChild("Label")).GetComponent("UILabel"));
-                    item_statslot4text = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("itemslot4")).transform.FindChild("Label")).GetComponent("UILabel"));
+                    UILabel item_statslot1text = (UILabel) transform.FindChild("itemslot1").transform.FindChild("Label").GetComponent("UILabel");
+                    UILabel item_statslot2text = (UILabel) transform.FindChild("itemslot2").transform.FindChild("Label").GetComponent("UILabel");
+                    UILabel item_statslot3text = (UILabel) transform.FindChild("itemslot3").transform.FindChild("Label").GetComponent("UILabel");
+                    UILabel item_statslot4text = (UILabel) transform.FindChild("itemslot4").transform.FindChild("Label").GetComponent("UILabel");
 
 
                     item_statslot1text.text = basicstats.iname[basicstats.sitem1[sharevalue.clickedicon]];
@@ -354,12 +333,9 @@ public class menuinfo : MonoBehaviour
                     item_statslot4text.text = basicstats.iname[basicstats.sitem4[sharevalue.clickedicon]];
 
 
-                    item_0 = null;
-                    item_1 = null;
-                    item_2 = null;
-                    item_0 = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("item0")).transform.FindChild("Label")).GetComponent("UILabel"));
-                    item_1 = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("item1")).transform.FindChild("Label")).GetComponent("UILabel"));
-                    item_2 = (UILabel)(((Component)((Component)((Component)this).transform.FindChild("item2")).transform.FindChild("Label")).GetComponent("UILabel"));
+                    item_0 = (UILabel) transform.FindChild("item0").transform.FindChild("Label").GetComponent("UILabel");
+                    item_1 = (UILabel) transform.FindChild("item1").transform.FindChild("Label").GetComponent("UILabel");
+                    item_2 = (UILabel) transform.FindChild("item2").transform.FindChild("Label").GetComponent("UILabel");
 
                     // Each page lists three items, so page p shows item indices 3p, 3p+1 and 3p+2.
                     // On page 0, index 0 stands for unequipping, so it gets that label instead of
@@ -375,31 +351,24 @@ public class menuinfo : MonoBehaviour
                     item_1.text = basicstats.iname[(sharevalue.itempage * 3 + 1)];
                     item_2.text = basicstats.iname[(sharevalue.itempage * 3 + 2)];
 
-                    pagetext = null;
-                    pagetext = (UILabel)(((Component)((Component)this).transform.FindChild("page")).GetComponent("UILabel"));
+                    pagetext = (UILabel) transform.FindChild("page").GetComponent("UILabel");
                     // The page count is fixed at four, so at most twelve indices, 0 to 11, are
                     // listed. The iname table must hold at least that many.
                     pagetext.text = ((sharevalue.itempage + 1).ToString() + "/4");
 
-                    itemnametext = null;
-                    itemstocktext = null;
-                    itemnametext = (UILabel)(((Component)((Component)this).transform.FindChild("itemname")).GetComponent("UILabel"));
-                    discriptiontext = (UILabel)(((Component)((Component)this).transform.FindChild("itemdiscription")).GetComponent("UILabel"));
-                    costtext = (UILabel)(((Component)((Component)this).transform.FindChild("itemcost")).GetComponent("UILabel"));
-                    itemstocktext = (UILabel)(((Component)((Component)this).transform.FindChild("itemstock")).GetComponent("UILabel"));
+                    itemnametext = (UILabel) transform.FindChild("itemname").GetComponent("UILabel");
+                    discriptiontext = (UILabel) transform.FindChild("itemdiscription").GetComponent("UILabel");
+                    costtext = (UILabel) transform.FindChild("itemcost").GetComponent("UILabel");
+                    itemstocktext = (UILabel) transform.FindChild("itemstock").GetComponent("UILabel");
                     itemnametext.text = basicstats.iname[sharevalue.selecteditemnum];
                     discriptiontext.text = basicstats.idiscription[sharevalue.selecteditemnum];
                     costtext.text = basicstats.icost[sharevalue.selecteditemnum].ToString();
                     itemstocktext.text = basicstats.istock[sharevalue.selecteditemnum].ToString();
 
-                    item_statbutton1 = null;
-                    item_statbutton2 = null;
-                    item_statbutton3 = null;
-                    item_statbutton4 = null;
-                    item_statbutton1 = (UIImageButton)(((Component)((Component)this).transform.FindChild("itemslot1")).GetComponent("UIImageButton"));
-                    item_statbutton2 = (UIImageButton)(((Component)((Component)this).transform.FindChild("itemslot2")).GetComponent("UIImageButton"));
-                    item_statbutton3 = (UIImageButton)(((Component)((Component)this).transform.FindChild("itemslot3")).GetComponent("UIImageButton"));
-                    item_statbutton4 = (UIImageButton)(((Component)((Component)this).transform.FindChild("itemslot4")).GetComponent("UIImageButton"));
+                    item_statbutton1 = (UIImageButton) transform.FindChild("itemslot1").GetComponent("UIImageButton");
+                    item_statbutton2 = (UIImageButton) transform.FindChild("itemslot2").GetComponent("UIImageButton");
+                    item_statbutton3 = (UIImageButton) transform.FindChild("itemslot3").GetComponent("UIImageButton");
+                    item_statbutton4 = (UIImageButton) transform.FindChild("itemslot4").GetComponent("UIImageButton");
 
                     // All slots are enabled first and then only the selected slot (1 to 4) is
                     // disabled. Any other value leaves every slot enabled.
@@ -408,21 +377,21 @@ public class menuinfo : MonoBehaviour
                     item_statbutton3.isEnabled = true;
                     item_statbutton4.isEnabled = true;
 
-                    pagenum = sharevalue.selectedslotnum;
+                    slotnum = sharevalue.selectedslotnum;
 
-                    if (pagenum == 1)
+                    if (slotnum == 1)
                     {
                         item_statbutton1.isEnabled = false;
                     }
-                    else if (pagenum == 2)
+                    else if (slotnum == 2)
                     {
                         item_statbutton2.isEnabled = false;
                     }
-                    else if (pagenum == 3)
+                    else if (slotnum == 3)
                     {
                         item_statbutton3.isEnabled = false;
                     }
-                    else if (pagenum == 4)
+                    else if (slotnum == 4)
                     {
                         item_statbutton4.isEnabled = false;
                     }
@@ -430,12 +399,9 @@ public class menuinfo : MonoBehaviour
                     {
                     }
 
-                    item_poss0 = null;
-                    item_poss1 = null;
-                    item_poss2 = null;
-                    item_poss0 = (UIImageButton)(((Component)((Component)this).transform.FindChild("item0")).GetComponent("UIImageButton"));
-                    item_poss1 = (UIImageButton)(((Component)((Component)this).transform.FindChild("item1")).GetComponent("UIImageButton"));
-                    item_poss2 = (UIImageButton)(((Component)((Component)this).transform.FindChild("item2")).GetComponent("UIImageButton"));
+                    item_poss0 = (UIImageButton) transform.FindChild("item0").GetComponent("UIImageButton");
+                    item_poss1 = (UIImageButton) transform.FindChild("item1").GetComponent("UIImageButton");
+                    item_poss2 = (UIImageButton) transform.FindChild("item2").GetComponent("UIImageButton");
 
                     item_poss0.isEnabled = true;
                     item_poss1.isEnabled = true;
