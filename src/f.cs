@@ -13,13 +13,11 @@ public class f : MonoBehaviour
     }
     
     /// <summary>
-    /// Stores the input field's text as the name of the unit type chosen by the floored
-    /// clickedicon.
+    /// Stores the input field's text as the name of the unit type chosen by clickedicon.
     /// </summary>
     public virtual void editname()
     {
-        UIInput mytext = null;
-        mytext = ((UIInput) this.GetComponent(typeof(UIInput)));
-        basicstats.sname[(int) System.Math.Floor((System.Double) sharevalue.clickedicon)] = mytext.text;
+        UIInput mytext = (UIInput) this.GetComponent(typeof(UIInput));
+        basicstats.sname[sharevalue.clickedicon] = mytext.text;
     }
 }

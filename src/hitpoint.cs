@@ -70,11 +70,9 @@ public class hitpoint : MonoBehaviour
 	public virtual void  OnTriggerEnter ( Collider flame  )
 	{
 		//爆裂弾によるダメージ
-		bool  dmgflag ;
-		dmgflag = true;
 		// An exploding bullet (tag "b5") costs 50 HP. It only hits layers 10 and 16, and only when
 		// its attach flag matches the opposite side: false hits enemies, true hits players.
-		if (((flame.tag == "b5") && ((gameObject.layer == 10) || (gameObject.layer == 16)) && ((tag == "enemy" && (((bullet) flame.gameObject.GetComponent(typeof(bullet))).attach == false)) || (tag == "Player" && (((bullet) flame.gameObject.GetComponent(typeof(bullet))).attach == dmgflag))))) {
+		if (((flame.tag == "b5") && ((gameObject.layer == 10) || (gameObject.layer == 16)) && ((tag == "enemy" && (((bullet) flame.gameObject.GetComponent(typeof(bullet))).attach == false)) || (tag == "Player" && (((bullet) flame.gameObject.GetComponent(typeof(bullet))).attach == true))))) {
 			am -= 50;
 		}
 	}
@@ -82,11 +80,9 @@ public class hitpoint : MonoBehaviour
 	public virtual void  OnTriggerStay ( Collider flame  )
 	{
 		//指向性ダメージ（ブリザード）
-		bool  dmgflag ;
-		dmgflag = true;
 		// A blizzard hit (tag "b3") costs 2 HP. It applies at most once every 0.1 s through
 		// waittime, using the same side rule as b5.
-		if (((flame.tag == "b3") && (waittime <= 0) && ((gameObject.layer == 10) || (gameObject.layer == 16)) && ((tag == "enemy" && (((bullet_b3_frame) flame.gameObject.GetComponent(typeof(bullet_b3_frame))).attach == false)) || (tag == "Player" && (((bullet_b3_frame) flame.gameObject.GetComponent(typeof(bullet_b3_frame))).attach == dmgflag))))) {
+		if (((flame.tag == "b3") && (waittime <= 0) && ((gameObject.layer == 10) || (gameObject.layer == 16)) && ((tag == "enemy" && (((bullet_b3_frame) flame.gameObject.GetComponent(typeof(bullet_b3_frame))).attach == false)) || (tag == "Player" && (((bullet_b3_frame) flame.gameObject.GetComponent(typeof(bullet_b3_frame))).attach == true))))) {
 			am -= 2;
 			waittime = 0.1F;
 		}
@@ -95,8 +91,7 @@ public class hitpoint : MonoBehaviour
 	public virtual IEnumerator eraseobj ()
 	{
 		//オブジェクトが消滅するモーション
-		float  i ;
-		i = 1;
+		float  i = 1;
 		while (i > 0) {
 			// Scales by the shrinking factor every frame, so the size collapses quickly before the
 			// object is destroyed.
@@ -117,14 +112,13 @@ public class hitpoint : MonoBehaviour
 		GameObject[]  players ;
 		players = GameObject.FindGameObjectsWithTag("Player");
 		foreach (GameObject player in players) {
-			int  layer ;
-			layer = player.layer;
+			int  layer = player.layer;
 			if (layer == 10) {
 				player.SendMessage("moveng");
 				if (player.transform.FindChild("hitarea") != null) {
 					// Layer-10 objects carry either a unit or a robo component on "hitarea"; both
 					// get attack speed 0.
-					if ((unit) player.transform.FindChild("hitarea").GetComponent(typeof(unit)) != null) {
+					if (player.transform.FindChild("hitarea").GetComponent(typeof(unit)) != null) {
 						((unit) player.transform.FindChild("hitarea").GetComponent(typeof(unit))).attackspeed = 0;
 					} else {
 						((robo) player.transform.FindChild("hitarea").GetComponent(typeof(robo))).attackspeed = 0;
@@ -142,12 +136,11 @@ public class hitpoint : MonoBehaviour
 		GameObject[]  enemys ;
 		enemys = GameObject.FindGameObjectsWithTag("enemy");
 		foreach (GameObject enemy in enemys) {
-			int  layer ;
-			layer = enemy.layer;
+			int  layer = enemy.layer;
 			if (layer == 10) {
 				enemy.SendMessage("moveng");
 				if (enemy.transform.FindChild("hitarea") != null) {
-					if ((unit) enemy.transform.FindChild("hitarea").GetComponent(typeof(unit)) != null) {
+					if (enemy.transform.FindChild("hitarea").GetComponent(typeof(unit)) != null) {
 						((unit) enemy.transform.FindChild("hitarea").GetComponent(typeof(unit))).attackspeed = 0;
 					} else {
 						((robo) enemy.transform.FindChild("hitarea").GetComponent(typeof(robo))).attackspeed = 0;
@@ -167,18 +160,15 @@ public class hitpoint : MonoBehaviour
 		ggsound.Stop();
 		
 		//敗北された側の要塞から爆発
-		GameObject  towerbakuhatu ;
-		towerbakuhatu = null;
 		// The explosion is placed on the fortress that fell.
-		towerbakuhatu = (GameObject) UnityEngine.Object.Instantiate(bakuhatu);
+		GameObject  towerbakuhatu = (GameObject) Instantiate(bakuhatu);
 		towerbakuhatu.transform.position = transform.position;
 		((AudioSource) GetComponent(typeof(AudioSource))).clip = bakuhatuon;
 		((AudioSource) GetComponent(typeof(AudioSource))).PlayOneShot(bakuhatuon);
 		// The explosion gets five seconds to play before the fortress shrinks away.
 		yield return new WaitForSeconds(5);
 		
-		float  i ;
-		i = 1;
+		float  i = 1;
 		while (i > 0) {
 			gameObject.transform.localScale = gameObject.transform.localScale * i;
 			i -= Time.deltaTime;

@@ -20,12 +20,11 @@ public class hpview : MonoBehaviour
 		transform.forward = sharevalue.nowcamera.transform.forward;
 		// Hidden inside the pod camera view.
 		if (sharevalue.nowcamera.name != "healcamera") {
-			int  temp ;
-			temp = ((hitpoint) gameObject.transform.parent.gameObject.GetComponent(typeof(hitpoint))).am;
+			int  hp = ((hitpoint) gameObject.transform.parent.gameObject.GetComponent(typeof(hitpoint))).am;
 			// Colour follows the parent's tag: blue for the player, red otherwise. At 0 HP or
 			// below the label is cleared.
-			if (temp > 0) {
-				if (((GameObject) transform.parent.gameObject).tag == "Player") {
+			if (hp > 0) {
+				if (transform.parent.gameObject.tag == "Player") {
 					((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = "<color=" + "\"blue\"" + ">";
 				} else {
 					((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = "<color=" + "\"red\"" + ">";

@@ -29,18 +29,18 @@ public class ojisan_stat : MonoBehaviour
             // this happens only once, and hitpoint is told so that it matches.
             if (mytargetgrid == null)
             {
-                ((Component)this).SendMessage("setmygoal", (object)GameObject.Find("playerspawn"));
+                SendMessage("setmygoal", GameObject.Find("playerspawn"));
                 returnflg = true;
-                ((hitpoint)(((Component)this).gameObject.GetComponent(typeof(hitpoint)))).returnflag = true;
+                ((hitpoint) GetComponent(typeof(hitpoint))).returnflag = true;
             }
-            else if (!(Mathf.Abs(((Component)this).transform.position.x - mytargetgrid.transform.position.x) >= 0.2f) && !(Mathf.Abs(((Component)this).transform.position.z - mytargetgrid.transform.position.z) >= 0.2f))
+            else if (!(Mathf.Abs(transform.position.x - mytargetgrid.transform.position.x) >= 0.2f) && !(Mathf.Abs(transform.position.z - mytargetgrid.transform.position.z) >= 0.2f))
             {
                 createtower();
             }
         }
 
         // This check still runs after returnflg is set, when mytargetgrid is gone and is passed by.
-        if (((hitpoint)(((Component)this).gameObject.GetComponent(typeof(hitpoint)))).am < 1 && mytargetgrid != null)
+        if (((hitpoint) GetComponent(typeof(hitpoint))).am < 1 && mytargetgrid != null)
         {
             // The cell is moved to layer 8 and marked with the reserve material.
             mytargetgrid.layer = 8;
@@ -50,22 +50,18 @@ public class ojisan_stat : MonoBehaviour
 
     public virtual void createtower()
     {
-        GameObject obj = null;
-        obj = (GameObject)(UnityEngine.Object.Instantiate((UnityEngine.Object)tower[towernum]));
-        obj.tag = ((Component)this).gameObject.tag;
+        GameObject obj = (GameObject) Instantiate(tower[towernum]);
+        obj.tag = gameObject.tag;
         obj.transform.position = mytargetgrid.transform.position;
-        int xr = 0;
         Vector3 pos = obj.transform.position;
-        float ys;
         // The tower's height is forced to 0, whatever the cell's height is.
-        pos.y = (ys = xr);
-        Vector3 fp;
-        obj.transform.position = (fp = pos);
+        pos.y = 0;
+        obj.transform.position = pos;
         // The cell is removed and "floorarea" is told to rescan, so the grid is rebuilt with the
         // tower in place. The walking unit then destroys itself.
-        UnityEngine.Object.Destroy((UnityEngine.Object)mytargetgrid);
-        (GameObject.Find("floorarea")).SendMessage("rescan");
-        UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+        Destroy(mytargetgrid);
+        GameObject.Find("floorarea").SendMessage("rescan");
+        Destroy(gameObject);
     }
 
     public virtual void Main()

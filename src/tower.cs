@@ -35,8 +35,7 @@ public class tower : MonoBehaviour
             
             if (cooldown >= 100)
             {
-                var bullet = default(GameObject);
-                bullet = (GameObject) Instantiate(shootbullet);
+                GameObject bullet = (GameObject) Instantiate(shootbullet);
                 // 味方の弾かどうかわからんといかんやろ。
                 if (transform.parent.gameObject.tag == "enemy")
                     if (bullet.tag == "b3")

@@ -10,7 +10,7 @@ public class unit : MonoBehaviour
     
     public virtual void  Start ()
     {
-        myanime = ((Animator) ((Component) transform.parent.transform.FindChild("char")).GetComponent(typeof(Animator)));
+        myanime = (Animator) transform.parent.transform.FindChild("char").GetComponent(typeof(Animator));
         cooldown = 100;
     }
     

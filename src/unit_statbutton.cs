@@ -77,14 +77,12 @@ public class unit_statbutton : MonoBehaviour
         sharevalue.summonmove = basicstats.umovespeed[sharevalue.clickedicon] * (sharevalue.moveup + 1);
         sharevalue.summoncost = basicstats.ucost[sharevalue.clickedicon] * (1 + sharevalue.hpup + sharevalue.attackup + sharevalue.asup + sharevalue.moveup);
         
-        var statlabel = default(UILabel);
-        statlabel = ((UILabel) ((Component) transform.parent.transform.FindChild("stat")).GetComponent("UILabel"));
+        UILabel statlabel = (UILabel) transform.parent.transform.FindChild("stat").GetComponent("UILabel");
         // Four values separated by blank lines, in the order hp, attack, attack speed, move.
         statlabel.text = sharevalue.summonhp.ToString() + "\n\n" + sharevalue.summonattack.ToString() + "\n\n" + sharevalue.summonas.ToString() + "\n\n" + sharevalue.summonmove.ToString();
         
         
-        var costlabel = default(UILabel);
-        costlabel = ((UILabel) ((Component) transform.parent.transform.FindChild("cost")).GetComponent("UILabel"));
+        UILabel costlabel = (UILabel) transform.parent.transform.FindChild("cost").GetComponent("UILabel");
         costlabel.text = sharevalue.summoncost.ToString();
     }
     
