@@ -150,7 +150,6 @@ public class enemyAI : MonoBehaviour {
                 //状態回復
                 GameObject bbs = null;
                 int rtn;
-                int rtn2;
                 GameObject aks;
                 int i;
                 int m;
@@ -169,8 +168,7 @@ public class enemyAI : MonoBehaviour {
                         // speed, and the counter is then reset so they are applied only once.
                         for (int n = 0; n < basicstats.supgrade[((int[])myspiritnum[m])[0]]; n++)
                         {
-                            rtn2 = n % 3;
-                            switch (rtn2)
+                            switch (n % 3)
                             {
                                 case 0:
                                     basicstats.smaxhp[((int[])myspiritnum[m])[0]] = basicstats.smaxhp[((int[])myspiritnum[m])[0]] + 30;

@@ -12,10 +12,9 @@ public class @return : MonoBehaviour {
 	}
 
 	public void OnTriggerStay(Collider unit){
-			bool flag=true;
 		// Only units of this base's tag with returnflag set are handled; hitpoint must be present
 		// on any collider of the same tag that enters.
-		if(unit.gameObject.tag==this.gameObject.tag&&unit.gameObject.GetComponent<hitpoint>().returnflag==flag){
+		if(unit.gameObject.tag==this.gameObject.tag&&unit.gameObject.GetComponent<hitpoint>().returnflag){
 			if(this.tag=="Player"){
 				sharevalue.playermana+=unit.gameObject.GetComponent<hitpoint>().cost;
 					if(unit.gameObject.layer==10){

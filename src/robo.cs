@@ -57,12 +57,11 @@ public class robo : MonoBehaviour {
 	}
 
 	public void OnTriggerStay(Collider obj) {
-		bool flag=true;
 		if(target==null){
 			if(transform.parent.gameObject.tag=="Player"&&obj.gameObject.tag=="enemy"){
 				// Player units hit towers (layer 11) only when towerattack is set; enemy units
 				// fight only layers 10 and 16.
-				if(obj.gameObject.layer==10||obj.gameObject.layer==16||(obj.gameObject.layer==11&&transform.parent.gameObject.GetComponent<hitpoint>().towerattack==flag)||obj.gameObject.layer==19){
+				if(obj.gameObject.layer==10||obj.gameObject.layer==16||(obj.gameObject.layer==11&&transform.parent.gameObject.GetComponent<hitpoint>().towerattack)||obj.gameObject.layer==19){
 					target=obj.gameObject;
 					GoAnim(idle);
 				}	

@@ -73,7 +73,6 @@ public class sharevalue : MonoBehaviour {
 		canback=false;
 	}
 	public void Update () {
-		bool flag=true;
 		manaview.text=playermana.ToString("f0");
 		regenview.text=playerregen.ToString("f2");
 		if(Input.GetKeyDown("space")){
@@ -88,7 +87,7 @@ public class sharevalue : MonoBehaviour {
 				Time.timeScale=1;
 			}
 		}
-		if(Input.GetKeyDown("return")&&canback==flag)Application.LoadLevel("title");
+		if(Input.GetKeyDown("return")&&canback)Application.LoadLevel("title");
 		
 		// Eight unit slots; each 100 exp gives one level and 5 upgrade points, at most one level
 		// per slot per frame.
