@@ -4,14 +4,14 @@ using UnityEngine;
 [Serializable]
 public class menuinfo : MonoBehaviour
 {
-    public virtual new void Start()
+    public virtual void Start()
     {
     }
 
     /// <summary>
     /// Refreshes the live spirit stats each frame.
     /// </summary>
-    public virtual new void Update()
+    public virtual void Update()
     {
         // This runs every frame only for the spirit tab, so current HP and equipment changes show
         // without another changeinfo call. It writes to the "stat" label even while the item page

@@ -4,11 +4,11 @@ using UnityEngine;
 [Serializable]
 public class navitest : MonoBehaviour
 {
-    public virtual new void Start()
+    public virtual void Start()
     {
     }
 
-    public virtual new void Update()
+    public virtual void Update()
     {
     }
 

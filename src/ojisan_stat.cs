@@ -13,7 +13,7 @@ public class ojisan_stat : MonoBehaviour
     public int towernum;
     public Material yoyaku;
     public bool returnflg;
-    public virtual new void Start()
+    public virtual void Start()
     {
         // The tower type is taken from the selection when the unit spawns, so later clicks do not
         // change it.
@@ -21,7 +21,7 @@ public class ojisan_stat : MonoBehaviour
         returnflg = false;
     }
 
-    public virtual new void Update()
+    public virtual void Update()
     {
         if (!(returnflg))
         {
